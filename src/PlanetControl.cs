@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Jugador del nivel; guarda su asiento y se lo pasa a las otras copias.
+/// </summary>
+public class PlanetControl : Photon.MonoBehaviour
+{
+    public int MyId;
+
+    public void SetMyId(int state)
+    {
+        MyId = state;
+        photonView.RPC("PhotonSetMyId", PhotonTargets.Others, MyId);
+    }
+
+    [PunRPC]
+    public void PhotonSetMyId(int state)
+    {
+        if (this.photonView.isMine == false)
+        {
+            MyId = state;
+        }
+    }
+}
