@@ -64,8 +64,8 @@ public class ControlRegistro : MonoBehaviour
 
                 ObjectLogin.transform.position = Vector3.Lerp(ObjectLogin.transform.position, PosBackLogin.transform.position, amount);
                 ObjectLogin.transform.localScale = Vector3.Lerp(ObjectLogin.transform.localScale, PosBackLogin.transform.localScale, amount);
-                ObjectoRegiser.transform.position = Vector3.Lerp(ObjectoRegiser.transform.position, PosFrontLogin.transform.position, amount);
-                ObjectoRegiser.transform.localScale = Vector3.Lerp(ObjectoRegiser.transform.localScale, PosFrontLogin.transform.localScale, amount);
+                ObjectoRegiser.transform.position = Vector3.Lerp(ObjectoRegiser.transform.position, PosFrontRegister.transform.position, amount);
+                ObjectoRegiser.transform.localScale = Vector3.Lerp(ObjectoRegiser.transform.localScale, PosFrontRegister.transform.localScale, amount);
             }
         }
     }

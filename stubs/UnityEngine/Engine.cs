@@ -69,6 +69,19 @@ namespace UnityEngine
             foreach (var c in t.m_Children) MarkAsset(c);
         }
 
+        /// <summary>Host view: an object by its path from its scene root, inactive ones included.</summary>
+        public static GameObject FindPath(string path)
+        {
+            var parts = path.Trim('/').Split(new[] { '/' }, 2);
+            foreach (var root in s_Objects.Where(g => g.transform.parent == null && g.name == parts[0]).ToList())
+            {
+                if (parts.Length == 1) return root;
+                var t = root.transform.Find(parts[1]);
+                if (t != null) return t.gameObject;
+            }
+            return null;
+        }
+
         /// <summary>Runs an action at the start of the next frame (network callbacks).</summary>
         public static void NextFrame(Action a) { s_NextFrame.Add(a); }
 

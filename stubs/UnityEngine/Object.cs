@@ -14,7 +14,12 @@ namespace UnityEngine
         string m_Name = "";
         internal bool m_Destroyed;
 
-        public string name { get { return m_Name; } set { m_Name = value; } }
+        /// <summary>A component's name is its object's.</summary>
+        public string name
+        {
+            get { var c = this as Component; return c != null && c.m_GameObject != null ? c.m_GameObject.name : m_Name; }
+            set { var c = this as Component; if (c != null && c.m_GameObject != null) c.m_GameObject.name = value; else m_Name = value; }
+        }
         public HideFlags hideFlags { get; set; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_Destroyed; }

@@ -1,0 +1,39 @@
+// Starts the game as the example does, on a fresh engine, Photon cloud and PlayFab title.
+using PlayFab;
+using UnityEngine;
+using UnityEngine.UI;
+
+static class Play
+{
+    public static void Start(string scene = "index")
+    {
+        Engine.Reset();
+        PhotonNetwork.Reset();
+        PlayFabClientAPI.Reset();
+        UnityEngine.Random.InitState(1);
+        Scenes.Register();
+        Engine.LoadSceneNow(scene);
+    }
+
+    public static GameObject Find(string path) { return Engine.FindPath(path); }
+    public static T Get<T>(string path) { return Find(path).GetComponent<T>(); }
+
+    /// <summary>Types a name and password into the login panel and presses a button.</summary>
+    public static void Enter(string name, string password, bool register)
+    {
+        Get<InputField>("Login/Campos/Nombre").text = name;
+        Get<InputField>("Login/Campos/Clave").text = password;
+        var login = Get<PlayFab.Examples.PlayFabLoginUser>("Login");
+        if (register) login.Register(); else login.Login();
+        Engine.Step();
+    }
+}
+
+static class Near
+{
+    /// <summary>The eases in the menu stop within a thousandth of their anchors.</summary>
+    public static void Equal(Vector3 expected, Vector3 actual)
+    {
+        Xunit.Assert.True(Vector3.Distance(expected, actual) < 0.01f, "expected " + expected + ", got " + actual);
+    }
+}
