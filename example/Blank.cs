@@ -1,6 +1,6 @@
 // Builds scene objects by hand (there are no scene files) and fills what a scene leaves unset with
 // blank placeholders: unset object and engine-component fields get a blank child named after the
-// field, unset arrays four blank entries, unset texts "". References to scripts are left to the
+// field, unset arrays four blank entries (an array the scene sets is kept as it is), unset texts "". References to scripts are left to the
 // scene, which sets every one its scripts read.
 using System;
 using System.Linq;
@@ -58,11 +58,13 @@ public static class Blank
             if (type.IsArray)
             {
                 var element = type.GetElementType();
-                var array = (Array)value;
-                if (array == null) array = Array.CreateInstance(element, 4);
+                if (value != null) continue;
+                var array = Array.CreateInstance(element, 4);
                 for (int i = 0; i < array.Length; i++)
-                    if (array.GetValue(i) == null || (array.GetValue(i) is UnityEngine.Object && !(UnityEngine.Object)array.GetValue(i)))
-                        array.SetValue(Make(element, c, f.Name + i), i);
+                {
+                    var made = Make(element, c, f.Name + i);
+                    if (made != null) array.SetValue(made, i);
+                }
                 f.SetValue(c, array);
             }
             else if (value == null || (value is UnityEngine.Object && !(UnityEngine.Object)value))

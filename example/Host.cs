@@ -18,7 +18,7 @@ public class Host
 
     public void Execute(string line)
     {
-        var words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        var words = Words(line);
         try
         {
             switch (words[0])
@@ -43,6 +43,13 @@ public class Host
         {
             m_Out.WriteLine("error: " + e.Message);
         }
+    }
+
+    /// <summary>Words split at spaces; "a b" in quotes is one word (paths such as "Base HumanSpine3").</summary>
+    static string[] Words(string line)
+    {
+        return System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Cast<System.Text.RegularExpressions.Match>()
+            .Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToArray();
     }
 
     static float Float(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

@@ -12,6 +12,7 @@ public static partial class Scenes
     public static void Register()
     {
         Engine.RegisterScene("index", Index);
+        RegisterGuias();
         PlayFabClientAPI.SetItemLifetime("coinxp", TimeSpan.FromHours(2));
         PlayFabClientAPI.DefineStatistic("score");
     }
@@ -144,6 +145,7 @@ public static partial class Scenes
         Add<TheGreatActivator>(menu, t => { t.targets = new[] { noticia }; t.delay = 2.5f; });
         Add<DestroyMe>(noticia, d => d.Target = noticia);
 
+        Tienda(menu);
         Fill(fade, login, menu);
     }
 }

@@ -84,19 +84,11 @@ public class LoadEquipment : Photon.MonoBehaviour
 
     void Start()
     {
-        // Only rows 0–8 are filled, and all nine point at the same TempObj array. An entry written
-        // for one slot is therefore read back by every other slot. Rows 9 and 10 stay null, and
-        // indexing them throws.
+        // Only rows 0–8 are filled, each with its own copy of TempObj, so an entry written for one
+        // slot is never read back by another. Rows 9 and 10 stay null, and indexing them throws.
         ObjetosInstanciados = new GameObject[11][];
-        ObjetosInstanciados[0] = TempObj;
-        ObjetosInstanciados[1] = TempObj;
-        ObjetosInstanciados[2] = TempObj;
-        ObjetosInstanciados[3] = TempObj;
-        ObjetosInstanciados[4] = TempObj;
-        ObjetosInstanciados[5] = TempObj;
-        ObjetosInstanciados[6] = TempObj;
-        ObjetosInstanciados[7] = TempObj;
-        ObjetosInstanciados[8] = TempObj;
+        for (int i = 0; i < 9; i++)
+            ObjetosInstanciados[i] = (GameObject[])TempObj.Clone();
 
         // The slot order set here is the contract shared by PlayerPrefs keys, the RPC string,
         // LongitudOpciones and the FindObjects branches. Reordering it changes which saved key

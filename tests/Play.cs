@@ -15,6 +15,13 @@ static class Play
         Engine.LoadSceneNow(scene);
     }
 
+    /// <summary>Registers a new player and runs a frame, so the menu's scripts have started.</summary>
+    public static void Login(string name = "pedrito")
+    {
+        Enter(name, "secreto1", register: true);
+        Engine.Step();
+    }
+
     public static GameObject Find(string path) { return Engine.FindPath(path); }
     public static T Get<T>(string path) { return Find(path).GetComponent<T>(); }
 

@@ -62,6 +62,9 @@ namespace UnityEngine
             finally { s_Building = was; }
         }
 
+        /// <summary>Makes a built object a prefab for an inspector field: in no scene.</summary>
+        public static GameObject AsPrefab(GameObject go) { MarkAsset(go.transform); return go; }
+
         static void MarkAsset(Transform t)
         {
             t.gameObject.m_Asset = true;
