@@ -12,6 +12,8 @@ public static partial class Scenes
     public static void Register()
     {
         Engine.RegisterScene("index", Index);
+        Engine.RegisterScene("Load", Load);
+        Engine.RegisterPrefab("PlayerID", PlayerId);
         RegisterGuias();
         PlayFabClientAPI.SetItemLifetime("coinxp", TimeSpan.FromHours(2));
         PlayFabClientAPI.DefineStatistic("score");
@@ -146,6 +148,7 @@ public static partial class Scenes
         Add<DestroyMe>(noticia, d => d.Target = noticia);
 
         Tienda(menu);
+        Partida(party);
         Fill(fade, login, menu);
     }
 }

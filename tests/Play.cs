@@ -22,6 +22,24 @@ static class Play
         Engine.Step();
     }
 
+    /// <summary>From the login to the room lobby of a world, as the master of a new room.</summary>
+    public static void ToRoom(int world)
+    {
+        Login();
+        Get<ClickMenuMain>("Menu").ShowMenuParty();
+        Engine.Step();
+        Get<SeleccionMundo>("Menu/Party/Seleccion").ChangeDirectWorld(world);
+        Get<SeleccionMundo>("Menu/Party/Seleccion").SeleccionarMundo();
+        Engine.Run(0.1f);
+    }
+
+    /// <summary>Another player joins the room and the lobby's master lists it, as its RPC would.</summary>
+    public static void Join(string name)
+    {
+        PhotonNetwork.AddRemotePlayer(name);
+        Get<ManageListMembers>("Menu/Party/Room").CmdAddPlayerToList(PhotonNetwork.FindPlayer(name), name, "7", PhotonNetwork.room.PlayerCount);
+    }
+
     public static GameObject Find(string path) { return Engine.FindPath(path); }
     public static T Get<T>(string path) { return Find(path).GetComponent<T>(); }
 

@@ -199,11 +199,11 @@ public static class PhotonNetwork
         return room == null ? null : room.m_Players.FirstOrDefault(p => p.NickName == name);
     }
 
-    /// <summary>A room that another player made, with the same properties Connect gives its rooms.</summary>
+    /// <summary>A room named after the player who made it, with the properties Connect gives its rooms.</summary>
     public static void AddRemoteRoom(string owner, string mode)
     {
         var options = new RoomOptions { maxPlayers = 4, customRoomProperties = new Hashtable { { "C0", "Test" }, { "TY", mode } } };
-        var r = NewRoom(owner + "@" + Guid.NewGuid().ToString("N"), options);
+        var r = NewRoom(owner, options);
         r.m_Players.Add(r.m_Master = new PhotonPlayer(owner, false));
     }
 
