@@ -15,6 +15,7 @@ public static partial class Scenes
         Engine.RegisterScene("Load", Load);
         Engine.RegisterPrefab("PlayerID", PlayerId);
         RegisterGuias();
+        RegisterJuegos();
         PlayFabClientAPI.SetItemLifetime("coinxp", TimeSpan.FromHours(2));
         PlayFabClientAPI.DefineStatistic("score");
     }

@@ -87,6 +87,7 @@ public class FinalPuntaje : Photon.MonoBehaviour
     {
 
         puntajeCanvas.SetActive(true);
+        ScorePlayer = puntajes[MiPos];
         
         NickNames[0].text = names[0];
         NickNames[1].text = names[1];
@@ -181,7 +182,6 @@ public class FinalPuntaje : Photon.MonoBehaviour
     }
 
     public void Continuar() {
-        StartCoroutine(desconectarPhoton());
         if (LootBox)
         {
             FindObjectOfType<LootBox>().HabilitarLootBox(Coins);

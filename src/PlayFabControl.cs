@@ -87,6 +87,7 @@ public class PlayFabControl : MonoBehaviour {
 
     private void AddCurrencySucces(ModifyUserVirtualCurrencyResult result){
         Debug.Log("Moneda Añadida");
+        GetUserCurrency();
 	}
 
     private void VirtualCurrencyError(PlayFabError error){

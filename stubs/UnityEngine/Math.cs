@@ -78,11 +78,13 @@ namespace UnityEngine
         public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
-        Quaternion Normalized()
+        public static Quaternion Normalize(Quaternion q)
         {
-            float m = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
-            return m < 1e-6f ? identity : new Quaternion(x / m, y / m, z / m, w / m);
+            float m = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+            return m < 1e-6f ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
         }
+
+        Quaternion Normalized() { return Normalize(this); }
 
         /// <summary>Degrees, applied z, then x, then y, as Unity does.</summary>
         public static Quaternion Euler(float ex, float ey, float ez)

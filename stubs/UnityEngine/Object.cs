@@ -183,7 +183,9 @@ namespace UnityEngine
         Transform m_Parent;
 
         public Vector3 localPosition { get; set; }
-        public Quaternion localRotation { get; set; } = Quaternion.identity;
+        Quaternion m_LocalRotation = Quaternion.identity;
+        /// <summary>Kept normalised, as Unity keeps it.</summary>
+        public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = Quaternion.Normalize(value); } }
         public Vector3 localScale { get; set; } = Vector3.one;
 
         public Transform parent { get { return m_Parent; } set { SetParent(value); } }
