@@ -40,6 +40,18 @@ static class Play
         Get<ManageListMembers>("Menu/Party/Room").CmdAddPlayerToList(PhotonNetwork.FindPlayer(name), name, "7", PhotonNetwork.room.PlayerCount);
     }
 
+    /// <summary>From the login, through the lobby and the load screen, into a world's scene with
+    /// a second player ("ana") whose PlayerID is here too.</summary>
+    public static void ToGame(int world)
+    {
+        ToRoom(world);
+        PhotonNetwork.AddRemotePlayer("ana");
+        PhotonNetwork.InstantiateRemote("ana", "PlayerID", Vector3.zero);
+        Get<ManageListMembers>("Menu/Party/Room").CmdAddPlayerToList(PhotonNetwork.FindPlayer("ana"), "ana", "7", 2);
+        for (int i = 0; i < 2000 && Engine.ActiveScene != Scenes.Mundos[world]; i++) Engine.Step();
+        Engine.Step();
+    }
+
     public static GameObject Find(string path) { return Engine.FindPath(path); }
     public static T Get<T>(string path) { return Find(path).GetComponent<T>(); }
 
