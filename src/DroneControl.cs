@@ -80,9 +80,9 @@ public class DroneControl : Photon.MonoBehaviour {
     {
 
 
-        // The int Random.Range excludes its maximum, so the last entry of Distancias is never
-        // chosen; a single-entry array always gives index 0.
-        int newpos = UnityEngine.Random.Range(0, Distancias.Length-1);
+        // The int Random.Range excludes its maximum, so Length lets every entry of Distancias be
+        // chosen.
+        int newpos = UnityEngine.Random.Range(0, Distancias.Length);
 
 
             float amount = 0;
@@ -150,9 +150,8 @@ public class DroneControl : Photon.MonoBehaviour {
             }
 
             int playerAttack = 0;
-            // As with Distancias, the last controller is never picked, and the value is used as a
-            // player id, not as an index into Controllers.
-            playerAttack = UnityEngine.Random.Range(0, Controllers.Length-1);
+            // One of the collected ids, any of them, is the player to attack.
+            playerAttack = vectorIds[UnityEngine.Random.Range(0, Controllers.Length)];
 
             // AllViaServer also runs the attack on this client, in the order the server relays it.
             photonView.RPC("EjecutarAtaque", PhotonTargets.AllViaServer, playerAttack);
