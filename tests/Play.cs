@@ -49,7 +49,7 @@ static class Play
         PhotonNetwork.InstantiateRemote("ana", "PlayerID", Vector3.zero);
         Get<ManageListMembers>("Menu/Party/Room").CmdAddPlayerToList(PhotonNetwork.FindPlayer("ana"), "ana", "7", 2);
         for (int i = 0; i < 2000 && Engine.ActiveScene != Scenes.Mundos[world]; i++) Engine.Step();
-        Engine.Step();
+        Engine.Run(0.1f);
     }
 
     public static GameObject Find(string path) { return Engine.FindPath(path); }
