@@ -109,11 +109,10 @@ public class Host
             var go = Find(s.Substring(1));
             return type == typeof(GameObject) || type == typeof(object) ? go : (object)go.GetComponent(type);
         }
-        if (type == typeof(Vector3) || type == typeof(Vector2))
+        if (type == typeof(Vector3))
         {
             var n = s.Split(',').Select(Float).ToArray();
-            var v = new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0);
-            return type == typeof(Vector2) ? (object)(Vector2)v : v;
+            return new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0);
         }
         if (type == typeof(string)) return s;
         if (type == typeof(bool)) return bool.Parse(s);

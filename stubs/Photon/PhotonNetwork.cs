@@ -15,10 +15,9 @@ public sealed class PunRPC : Attribute { }
 public class PhotonPlayer
 {
     static int s_NextId = 1;
-    public PhotonPlayer(string name, bool isLocal) { NickName = name; IsLocal = isLocal; ID = s_NextId++; }
+    public PhotonPlayer(string name) { NickName = name; ID = s_NextId++; }
     public string NickName { get; set; }
     public int ID { get; private set; }
-    public bool IsLocal { get; private set; }
     public override string ToString() { return "#" + ID + " '" + NickName + "'"; }
 }
 
@@ -55,7 +54,6 @@ public class PhotonStream
     readonly Queue<object> m_Data;
     public PhotonStream(bool write, object[] incoming) { isWriting = write; m_Data = new Queue<object>(incoming ?? new object[0]); }
     public bool isWriting { get; private set; }
-    public bool isReading { get { return !isWriting; } }
     public void SendNext(object value) { m_Data.Enqueue(value); }
     public object ReceiveNext() { return m_Data.Dequeue(); }
     public object[] ToArray() { return m_Data.ToArray(); }
@@ -70,7 +68,7 @@ public static class SceneManagerHelper
 public static class PhotonNetwork
 {
     static readonly List<Room> s_Rooms = new List<Room>();
-    static PhotonPlayer s_Player = new PhotonPlayer("", true);
+    static PhotonPlayer s_Player = new PhotonPlayer("");
 
     public static bool connected { get; private set; }
     public static bool connectedAndReady { get { return connected; } }
@@ -174,7 +172,7 @@ public static class PhotonNetwork
     /// <summary>Another player joins the current room.</summary>
     public static PhotonPlayer AddRemotePlayer(string name)
     {
-        var p = new PhotonPlayer(name, false);
+        var p = new PhotonPlayer(name);
         room.m_Players.Add(p);
         Engine.Broadcast("OnPhotonPlayerConnected", p);
         return p;
@@ -204,7 +202,7 @@ public static class PhotonNetwork
     {
         var options = new RoomOptions { maxPlayers = 4, customRoomProperties = new Hashtable { { "C0", "Test" }, { "TY", mode } } };
         var r = NewRoom(owner, options);
-        r.m_Players.Add(r.m_Master = new PhotonPlayer(owner, false));
+        r.m_Players.Add(r.m_Master = new PhotonPlayer(owner));
     }
 
     /// <summary>Another player's PhotonNetwork.Instantiate reaching this client.</summary>
@@ -218,6 +216,6 @@ public static class PhotonNetwork
         s_Rooms.Clear();
         room = null;
         connected = false;
-        s_Player = new PhotonPlayer("", true);
+        s_Player = new PhotonPlayer("");
     }
 }

@@ -47,7 +47,7 @@ namespace PlayFab
 namespace PlayFab.ClientModels
 {
     public class LoginWithPlayFabRequest { public string Username; public string Password; }
-    public class RegisterPlayFabUserRequest { public string Username; public string Password; public bool? RequireBothUsernameAndEmail; }
+    public class RegisterPlayFabUserRequest { public string Username; public string Password; }
     public class PurchaseItemRequest { public string ItemId; public string VirtualCurrency; public int Price; public string CatalogVersion; }
     public class UpdateUserTitleDisplayNameRequest { public string DisplayName; }
     public class AddUserVirtualCurrencyRequest { public int Amount; public string VirtualCurrency; }
@@ -56,22 +56,12 @@ namespace PlayFab.ClientModels
     public class GetUserInventoryRequest { }
     public class GetAccountInfoRequest { }
 
-    public class LoginResult : PlayFabModelBase
-    {
-        public string PlayFabId;
-        public override void Deserialize(Dictionary<string, object> json) { PlayFabId = Json.Str(json, "PlayFabId"); }
-    }
-
-    public class RegisterPlayFabUserResult : PlayFabModelBase
-    {
-        public string PlayFabId;
-        public string Username;
-        public override void Deserialize(Dictionary<string, object> json)
-        {
-            PlayFabId = Json.Str(json, "PlayFabId");
-            Username = Json.Str(json, "Username");
-        }
-    }
+    // Results whose data no script reads.
+    public class LoginResult : PlayFabModelBase { public override void Deserialize(Dictionary<string, object> json) { } }
+    public class RegisterPlayFabUserResult : PlayFabModelBase { public override void Deserialize(Dictionary<string, object> json) { } }
+    public class PurchaseItemResult : PlayFabModelBase { public override void Deserialize(Dictionary<string, object> json) { } }
+    public class UpdateUserTitleDisplayNameResult : PlayFabModelBase { public override void Deserialize(Dictionary<string, object> json) { } }
+    public class UpdateUserStatisticsResult : PlayFabModelBase { public override void Deserialize(Dictionary<string, object> json) { } }
 
     public class ItemInstance : PlayFabModelBase
     {
@@ -84,29 +74,10 @@ namespace PlayFab.ClientModels
         }
     }
 
-    public class PurchaseItemResult : PlayFabModelBase
-    {
-        public List<ItemInstance> Items;
-        public override void Deserialize(Dictionary<string, object> json) { Items = Json.List<ItemInstance>(json, "Items"); }
-    }
-
-    public class UpdateUserTitleDisplayNameResult : PlayFabModelBase
-    {
-        public string DisplayName;
-        public override void Deserialize(Dictionary<string, object> json) { DisplayName = Json.Str(json, "DisplayName"); }
-    }
-
     public class ModifyUserVirtualCurrencyResult : PlayFabModelBase
     {
-        public string VirtualCurrency;
-        public int BalanceChange;
         public int Balance;
-        public override void Deserialize(Dictionary<string, object> json)
-        {
-            VirtualCurrency = Json.Str(json, "VirtualCurrency");
-            BalanceChange = Json.Int(json, "BalanceChange");
-            Balance = Json.Int(json, "Balance");
-        }
+        public override void Deserialize(Dictionary<string, object> json) { Balance = Json.Int(json, "Balance"); }
     }
 
     public class GetUserStatisticsResult : PlayFabModelBase
@@ -119,43 +90,23 @@ namespace PlayFab.ClientModels
         }
     }
 
-    public class UpdateUserStatisticsResult : PlayFabModelBase
-    {
-        public override void Deserialize(Dictionary<string, object> json) { }
-    }
-
     public class GetUserInventoryResult : PlayFabModelBase
     {
         public List<ItemInstance> Inventory;
-        public Dictionary<string, int> VirtualCurrency;
-        public override void Deserialize(Dictionary<string, object> json)
-        {
-            Inventory = Json.List<ItemInstance>(json, "Inventory");
-            var vc = Json.Obj(json, "VirtualCurrency") ?? new Dictionary<string, object>();
-            VirtualCurrency = vc.ToDictionary(p => p.Key, p => Json.Int(vc, p.Key));
-        }
+        public override void Deserialize(Dictionary<string, object> json) { Inventory = Json.List<ItemInstance>(json, "Inventory"); }
     }
 
     public class UserTitleInfo : PlayFabModelBase
     {
-        public string DisplayName;
         public DateTime? LastLogin;
-        public override void Deserialize(Dictionary<string, object> json)
-        {
-            DisplayName = Json.Str(json, "DisplayName");
-            LastLogin = Json.Date(json, "LastLogin");
-        }
+        public override void Deserialize(Dictionary<string, object> json) { LastLogin = Json.Date(json, "LastLogin"); }
     }
 
     public class UserAccountInfo : PlayFabModelBase
     {
-        public string PlayFabId;
-        public string Username;
         public UserTitleInfo TitleInfo;
         public override void Deserialize(Dictionary<string, object> json)
         {
-            PlayFabId = Json.Str(json, "PlayFabId");
-            Username = Json.Str(json, "Username");
             TitleInfo = new UserTitleInfo();
             TitleInfo.Deserialize(Json.Obj(json, "TitleInfo"));
         }

@@ -16,7 +16,7 @@ namespace PlayFab
     {
         class Account
         {
-            public string Id, Username, Password, DisplayName;
+            public string Username, Password, DisplayName;
             public DateTime? LastLogin;
             public int Balance;
             public readonly List<KeyValuePair<string, DateTime?>> Inventory = new List<KeyValuePair<string, DateTime?>>();
@@ -64,10 +64,10 @@ namespace PlayFab
         {
             if (string.IsNullOrEmpty(request.Username) || string.IsNullOrEmpty(request.Password)) { Fail(error, PlayFabErrorCode.InvalidParams, "Username and Password are required"); return; }
             if (s_Accounts.Any(a => a.Username == request.Username)) { Fail(error, PlayFabErrorCode.UsernameNotAvailable, "Username not available"); return; }
-            var account = new Account { Id = (s_Accounts.Count + 1).ToString("X8"), Username = request.Username, Password = request.Password, LastLogin = DateTime.UtcNow };
+            var account = new Account { Username = request.Username, Password = request.Password, LastLogin = DateTime.UtcNow };
             s_Accounts.Add(account);
             s_Player = account;
-            Answer(new Dictionary<string, object> { { "PlayFabId", account.Id }, { "Username", account.Username } }, result);
+            Answer(new Dictionary<string, object>(), result);
         }
 
         public static void LoginWithPlayFab(LoginWithPlayFabRequest request, Action<LoginResult> result, Action<PlayFabError> error)
@@ -77,30 +77,29 @@ namespace PlayFab
             if (account.Password != request.Password) { Fail(error, PlayFabErrorCode.InvalidUsernameOrPassword, "Invalid username or password"); return; }
             account.LastLogin = DateTime.UtcNow;
             s_Player = account;
-            Answer(new Dictionary<string, object> { { "PlayFabId", account.Id } }, result);
+            Answer(new Dictionary<string, object>(), result);
         }
 
         public static void GetAccountInfo(GetAccountInfoRequest request, Action<GetAccountInfoResult> result, Action<PlayFabError> error)
         {
             if (!LoggedIn(error)) return;
-            var title = new Dictionary<string, object> { { "DisplayName", s_Player.DisplayName } };
+            var title = new Dictionary<string, object>();
             if (s_Player.LastLogin.HasValue) title["LastLogin"] = Iso(s_Player.LastLogin.Value);
-            Answer(new Dictionary<string, object> { { "AccountInfo", new Dictionary<string, object> {
-                { "PlayFabId", s_Player.Id }, { "Username", s_Player.Username }, { "TitleInfo", title } } } }, result);
+            Answer(new Dictionary<string, object> { { "AccountInfo", new Dictionary<string, object> { { "TitleInfo", title } } } }, result);
         }
 
         public static void UpdateUserTitleDisplayName(UpdateUserTitleDisplayNameRequest request, Action<UpdateUserTitleDisplayNameResult> result, Action<PlayFabError> error)
         {
             if (!LoggedIn(error)) return;
             s_Player.DisplayName = request.DisplayName;
-            Answer(new Dictionary<string, object> { { "DisplayName", request.DisplayName } }, result);
+            Answer(new Dictionary<string, object>(), result);
         }
 
         public static void AddUserVirtualCurrency(AddUserVirtualCurrencyRequest request, Action<ModifyUserVirtualCurrencyResult> result, Action<PlayFabError> error)
         {
             if (!LoggedIn(error)) return;
             s_Player.Balance += request.Amount;
-            Answer(new Dictionary<string, object> { { "VirtualCurrency", request.VirtualCurrency }, { "BalanceChange", (long)request.Amount }, { "Balance", (long)s_Player.Balance } }, result);
+            Answer(new Dictionary<string, object> { { "Balance", (long)s_Player.Balance } }, result);
         }
 
         /// <summary>Takes the request's price from the balance; an item with a lifetime expires after it.</summary>
@@ -112,7 +111,7 @@ namespace PlayFab
             TimeSpan life;
             var item = new KeyValuePair<string, DateTime?>(request.ItemId, s_Lifetimes.TryGetValue(request.ItemId, out life) ? DateTime.UtcNow + life : (DateTime?)null);
             s_Player.Inventory.Add(item);
-            Answer(new Dictionary<string, object> { { "Items", new List<object> { Item(item) } } }, result);
+            Answer(new Dictionary<string, object>(), result);
         }
 
         /// <summary>Items past their expiration are gone.</summary>
@@ -120,9 +119,7 @@ namespace PlayFab
         {
             if (!LoggedIn(error)) return;
             s_Player.Inventory.RemoveAll(i => i.Value.HasValue && i.Value.Value <= DateTime.UtcNow);
-            Answer(new Dictionary<string, object> {
-                { "Inventory", s_Player.Inventory.Select(i => (object)Item(i)).ToList() },
-                { "VirtualCurrency", new Dictionary<string, object> { { "GO", (long)s_Player.Balance } } } }, result);
+            Answer(new Dictionary<string, object> { { "Inventory", s_Player.Inventory.Select(i => (object)Item(i)).ToList() } }, result);
         }
 
         /// <summary>Every statistic the title defines (0 until set), and the player's own.</summary>

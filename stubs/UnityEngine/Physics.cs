@@ -25,8 +25,6 @@ namespace UnityEngine
 
     public class Collision { }
 
-    public enum ForceMode { Force }
-
     public class Rigidbody : Component
     {
         Vector3 m_Velocity;
@@ -41,7 +39,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public float distance { get; internal set; }
-        public Vector3 point { get; internal set; }
         public Transform transform { get { return collider.transform; } }
     }
 
@@ -73,7 +70,7 @@ namespace UnityEngine
                 if (Enter(origin, d, c.Min, c.Max, out t) && t <= best)
                 {
                     best = t;
-                    hit = new RaycastHit { collider = c, distance = t, point = origin + d * t };
+                    hit = new RaycastHit { collider = c, distance = t };
                 }
             }
             return hit.collider != null;

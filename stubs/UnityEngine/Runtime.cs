@@ -90,7 +90,6 @@ namespace UnityEngine
     public class Material : Object
     {
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; name = source.name; }
         public Shader shader { get; private set; }
         public Texture mainTexture { get; set; }
     }

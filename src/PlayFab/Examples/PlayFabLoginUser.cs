@@ -42,8 +42,7 @@ namespace PlayFab.Examples
             PlayFabClientAPI.RegisterPlayFabUser(new RegisterPlayFabUserRequest()
             {
                 Username = nombre,
-                Password = clave,
-                RequireBothUsernameAndEmail = false
+                Password = clave
             }, result => Exito(nombre, clave), OnPlayFabError);
         }
 
