@@ -196,19 +196,18 @@ public class PlayFabControl : MonoBehaviour {
 			catch(System.Exception){
 				//ya existe ese valor
 			}
-            Active = false; //hay items en el inventario
             if (item.ItemId == "coinxp")//se aplica en caso especial si el item esta con tiempo se hace el llamado del cronometro
                 {
+                    Active = false; //el doble puntaje esta en el inventario
                     System.DateTime Fecha2New = new System.DateTime (item.Expiration.Value.Year, item.Expiration.Value.Month, item.Expiration.Value.Day, item.Expiration.Value.Hour, item.Expiration.Value.Minute, item.Expiration.Value.Second, item.Expiration.Value.Millisecond);
                     Cronometro.SetTime (Fecha2New, ServerTime);
 					Debug.Log ("Objeto : " + item.ItemId.ToString() + " = " + item.Expiration.ToString());
 					Debug.Log ("Aún tiene el doble puntaje habilitado");
 			} else {
-                    Cronometro.OcultarCronometro();
 				Debug.Log ("No existe el elemento en el inventario");
 			}
 		}
-		if (Active == true) {
+		if (Active == true) { //sin doble puntaje se oculta el cronometro
             Cronometro.OcultarCronometro();
  	  		Debug.Log ("No hay items en la tienda"); 
 		}
