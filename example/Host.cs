@@ -33,7 +33,10 @@ public class Host
                 case "leave": PhotonNetwork.RemoveRemotePlayer(words[1]); break;
                 case "room": PhotonNetwork.AddRemoteRoom(words[1], words[2]); break;
                 case "spawn":
-                    PhotonNetwork.InstantiateRemote(words[1], words[2], words.Length > 3 ? (Vector3)Convert(words[3], typeof(Vector3)) : Vector3.zero);
+                    // Named after its owner, so that its path tells it from this client's own copy.
+                    var copia = PhotonNetwork.InstantiateRemote(words[1], words[2], words.Length > 3 ? (Vector3)Convert(words[3], typeof(Vector3)) : Vector3.zero);
+                    copia.name = words[2].Substring(words[2].LastIndexOf('/') + 1) + "(" + words[1] + ")";
+                    m_Out.WriteLine("spawned " + copia.name);
                     break;
                 case "quit": m_Quit = true; break;
                 default: m_Out.WriteLine("unknown command: " + words[0]); break;
@@ -100,7 +103,8 @@ public class Host
         property.SetValue(target, Convert(value, property.PropertyType));
     }
 
-    /// <summary>A number, true/false, text, x,y[,z], or @PATH (the object, or its component of the type).</summary>
+    /// <summary>A number, true/false, text, x,y[,z] (a rotation's angles too), or @PATH (the object,
+    /// or its component of the type).</summary>
     static object Convert(string s, Type type)
     {
         if (type == typeof(PhotonPlayer)) return PhotonNetwork.FindPlayer(s);
@@ -109,10 +113,11 @@ public class Host
             var go = Find(s.Substring(1));
             return type == typeof(GameObject) || type == typeof(object) ? go : (object)go.GetComponent(type);
         }
-        if (type == typeof(Vector3))
+        if (type == typeof(Vector3) || type == typeof(Quaternion))
         {
             var n = s.Split(',').Select(Float).ToArray();
-            return new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0);
+            var v = new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0);
+            return type == typeof(Quaternion) ? (object)Quaternion.Euler(v) : v;
         }
         if (type == typeof(string)) return s;
         if (type == typeof(bool)) return bool.Parse(s);
