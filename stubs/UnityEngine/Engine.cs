@@ -30,8 +30,6 @@ namespace UnityEngine
         public static int ActiveSceneIndex { get { return s_SceneOrder.IndexOf(ActiveScene); } }
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
-        /// <summary>Exceptions thrown by scripts; each is logged and the frame goes on, as in Unity.</summary>
-        public static readonly List<Exception> Errors = new List<Exception>();
 
         public static void RegisterScene(string name, Action build)
         {
@@ -115,7 +113,6 @@ namespace UnityEngine
             s_Scenes.Clear(); s_SceneOrder.Clear(); s_PrefabBuilders.Clear(); s_Prefabs.Clear();
             s_PendingScene = null; s_PendingOperation = null;
             frameCount = 0; Time.time = 0; ActiveScene = ""; QuitRequested = false;
-            Errors.Clear();
             PlayerPrefs.DeleteAll();
             Input.Clear();
             Physics.Clear();
@@ -215,13 +212,13 @@ namespace UnityEngine
             return result;
         }
 
+        /// <summary>An exception a script throws is logged and the frame goes on, as in Unity.</summary>
         public static void Guard(Action a)
         {
             try { a(); }
             catch (Exception e)
             {
                 while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-                Errors.Add(e);
                 Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
             }
         }
