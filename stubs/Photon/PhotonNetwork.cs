@@ -1,6 +1,7 @@
 // Stand-in for Photon PUN 1 and Photon's cloud: one local client and an in-process list of rooms.
 // Other players exist only through the host hooks (AddRemotePlayer, RemoveRemotePlayer,
-// AddRemoteRoom, InstantiateRemote). Callbacks go by name to every active MonoBehaviour.
+// AddRemoteRoom, InstantiateRemote). Callbacks go by name to every active MonoBehaviour. What
+// Instantiate made is destroyed when its owner leaves or this client disconnects (PUN's clean-up).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -68,6 +69,8 @@ public static class SceneManagerHelper
 public static class PhotonNetwork
 {
     static readonly List<Room> s_Rooms = new List<Room>();
+    /// <summary>What Instantiate made on this client, and for whom: cleaned up when its owner or this client leaves.</summary>
+    static readonly List<KeyValuePair<GameObject, PhotonPlayer>> s_Spawned = new List<KeyValuePair<GameObject, PhotonPlayer>>();
     static PhotonPlayer s_Player = new PhotonPlayer("");
 
     public static bool connected { get; private set; }
@@ -148,6 +151,17 @@ public static class PhotonNetwork
             room = null;
         }
         connected = false;
+        CleanUp(null);
+    }
+
+    /// <summary>Destroys the objects instantiated for that owner, or all of them for null.</summary>
+    static void CleanUp(PhotonPlayer owner)
+    {
+        foreach (var s in s_Spawned.Where(s => owner == null || s.Value == owner).ToList())
+        {
+            if (s.Key != null) UnityEngine.Object.Destroy(s.Key);
+            s_Spawned.Remove(s);
+        }
     }
 
     public static void LoadLevel(string levelName) { UnityEngine.SceneManagement.SceneManager.LoadScene(levelName); }
@@ -163,6 +177,7 @@ public static class PhotonNetwork
         if (prefab == null) { Debug.LogError("Failed to Instantiate prefab: " + prefabName); return null; }
         var go = Engine.Build(() => UnityEngine.Object.Instantiate(prefab, position, rotation));
         foreach (var view in go.GetComponentsInChildren<PhotonView>(true)) view.m_Owner = owner;
+        s_Spawned.Add(new KeyValuePair<GameObject, PhotonPlayer>(go, owner));
         Engine.ActivateTree(go.transform);
         return go;
     }
@@ -190,6 +205,7 @@ public static class PhotonNetwork
             Engine.Broadcast("OnMasterClientSwitched", room.m_Master);
         }
         Engine.Broadcast("OnPhotonPlayerDisconnected", p);
+        CleanUp(p);
     }
 
     public static PhotonPlayer FindPlayer(string name)
@@ -214,6 +230,7 @@ public static class PhotonNetwork
     public static void Reset()
     {
         s_Rooms.Clear();
+        s_Spawned.Clear();
         room = null;
         connected = false;
         s_Player = new PhotonPlayer("");

@@ -1,5 +1,5 @@
 // Stand-in for Unity's physics: no gravity and no collision response. A Rigidbody keeps velocity
-// and isKinematic, forces change velocity by force x step, a non-kinematic body moves by its
+// and isKinematic, forces change a non-kinematic body's velocity by force x step, a non-kinematic body moves by its
 // velocity each step; colliders are boxes (position +- lossyScale/2); raycasts find the nearest
 // box; OnTriggerEnter is sent when a body's box starts to overlap a trigger's box, and
 // OnTriggerExit to the trigger when it stops.
@@ -31,7 +31,8 @@ namespace UnityEngine
         bool m_IsKinematic;
         public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
         public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
-        public void AddForce(Vector3 force) { m_Velocity = m_Velocity + force * Time.fixedDeltaTime; }
+        /// <summary>A kinematic body takes no force.</summary>
+        public void AddForce(Vector3 force) { if (!m_IsKinematic) m_Velocity = m_Velocity + force * Time.fixedDeltaTime; }
         public void AddRelativeForce(Vector3 force) { AddForce(transform.rotation * force); }
     }
 
