@@ -97,7 +97,18 @@ public class BallControl : Photon.MonoBehaviour
     {
         Ball[pos].gameObject.SetActive(true);
         Ball[pos].GetComponent<Rigidbody>().AddForce(fuerza * Ball[pos].GetComponent<Rigidbody>().transform.forward);
+        MantenerVelocidad(pos);
         photonView.RPC("ActivarBolaOtros", PhotonTargets.Others, new object[] { pos });
+    }
+
+    /// <summary>
+    /// Las bolas 2 a 4 mantienen constantSpeed en LateUpdate desde que se activan, como ball1 desde Start.
+    /// </summary>
+    private void MantenerVelocidad(int pos)
+    {
+        if (pos == 1) ball2 = true;
+        if (pos == 2) ball3 = true;
+        if (pos == 3) ball4 = true;
     }
 
     [PunRPC]
@@ -107,6 +118,7 @@ public class BallControl : Photon.MonoBehaviour
             return;
         Ball[pos].gameObject.SetActive(true);
         Ball[pos].GetComponent<Rigidbody>().AddForce(fuerza * Ball[pos].GetComponent<Rigidbody>().transform.forward);
+        MantenerVelocidad(pos);
     }
 
     [PunRPC]

@@ -136,7 +136,7 @@ public class LoadListMembers : Photon.MonoBehaviour
                 StopCoroutine("EndLoad");
                 StartCoroutine("StartGame");
             }
-            else if (!this.Startcorou)
+            else if (!this.Startcorou && !this.partyLaunch)
             {
                 this.Startcorou = true;
                 StartCoroutine("EndLoad");

@@ -42,6 +42,22 @@ public class GameTests
         Assert.False(PhotonNetwork.connected);
     }
 
+    // Once the game is launched, nobody leaving, the load screen shows no error until the world loads.
+    [Fact]
+    public void LoadScreenWithoutLeaversShowsNoError()
+    {
+        Play.Start();
+        Play.ToRoom(1);
+        Play.Join("ana");
+        Engine.Run(1.6f);
+        while (Engine.ActiveScene == "Load")
+        {
+            Assert.Equal("", Play.Get<Text>("Lista/Error").text);
+            Engine.Step();
+        }
+        Assert.Equal("Planet", Engine.ActiveScene);
+    }
+
     [Fact]
     public void ListPlayerListsAndLoadsItsMode()
     {
@@ -189,6 +205,18 @@ public class GameTests
         Assert.Equal(new[] { 1, 2, 2, 3, 3, 4 }, pasos);
         Assert.Equal(20, Reloj().Puntajes[2]);
         Assert.Equal(20, control.PlayersPoints[2]);
+    }
+
+    // Balls 2 to 4 keep constantSpeed once they come in, as ball 1 does.
+    [Fact]
+    public void ExtraBallsKeepTheirSpeed()
+    {
+        Play.Start();
+        Play.ToGame(1);
+        var control = Play.Get<BallControl>("Planeta");
+        while (Reloj().Puntajes.Sum() < 20) control.DeadBallObj(control.Ball[0], 3);
+        Engine.Step();
+        Assert.All(control.Ball, b => Assert.Equal(5, b.GetComponent<Rigidbody>().velocity.magnitude, 3));
     }
 
     // J17: results, back to "index", score and half of it in coins once, the loot box to the winner.
