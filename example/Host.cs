@@ -139,7 +139,7 @@ public class Host
             var values = c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).Select(f => f.Name + "=" + Format(f.GetValue(c)))
                 .Concat(c.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public)
                     .Where(p => p.DeclaringType.Namespace != null && p.DeclaringType.Namespace.StartsWith("UnityEngine") && p.GetIndexParameters().Length == 0
-                        && p.DeclaringType != typeof(UnityEngine.Object) && p.DeclaringType != typeof(Component) && (p.PropertyType.IsValueType || p.PropertyType == typeof(string)))
+                        && p.DeclaringType != typeof(UnityEngine.Object) && p.DeclaringType != typeof(Component) && (p.PropertyType.IsValueType || p.PropertyType == typeof(string) || p.PropertyType == typeof(Material[])))
                     .Select(p => p.Name + "=" + Format(p.GetValue(c))));
             m_Out.WriteLine("  " + c.GetType().Name + ": " + string.Join(", ", values));
         }
@@ -147,6 +147,8 @@ public class Host
 
     static string Format(object value)
     {
+        var material = value as Material;
+        if (material && material.mainTexture) return material.name + "(" + material.mainTexture.name + ")";
         if (value is UnityEngine.Object) return (UnityEngine.Object)value ? ((UnityEngine.Object)value).name : "null";
         if (value == null) return "null";
         if (value is string) return "\"" + value + "\"";

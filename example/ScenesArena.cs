@@ -162,11 +162,22 @@ public static partial class Scenes
         Fill(canvas, piso, espera, pickups, drone);
     }
 
+    /// <summary>Turns a part of the Bomb player half round about the player's centre.</summary>
+    static T Vuelta<T>(T parte) where T : Component
+    {
+        var p = parte.transform.localPosition;
+        parte.transform.localPosition = new Vector3(-p.x, p.y, -p.z);
+        parte.transform.localRotation = Quaternion.Euler(0, 180, 0);
+        return parte;
+    }
+
     static GameObject JugadorBomb()
     {
         var contenedor = new GameObject("PlayerContenedorBomb");
         var direcciones = Obj("Direcciones", contenedor);
         var jugador = Obj("Jugador", contenedor, 0, 5.3f, 0);
+        // Facing up, as RotarPlayer(0) leaves it.
+        jugador.transform.localRotation = Quaternion.Euler(0, 180, 0);
         jugador.tag = "Player";
         jugador.AddComponent<PhotonView>();
         jugador.AddComponent<Rigidbody>().isKinematic = true;
@@ -187,18 +198,21 @@ public static partial class Scenes
             c.ActivadorPuntaje = Obj("ActivadorPuntaje", jugador, active: false);
             c.PuntosTextTemp = Add<Text>("Puntos", jugador);
             c.Bloqueado = Obj("Bloqueado", jugador, active: false);
-            c.BombThrowPos = Obj("Lanzar", jugador, 0, 0, 1.5f).transform;
-            c.ControlMisil = Mira(jugador, jugador);
+            c.BombThrowPos = Vuelta(Obj("Lanzar", jugador, 0, 0, 1.5f).transform);
+            c.ControlMisil = Vuelta(Mira(jugador, jugador));
             c.poderImage = Add<Image>("Poder", jugador);
-            c.PoderSprites = Poderes();
+            // Here power 0 is the missile and 1 the drone.
+            c.PoderSprites = Poderes().Reverse().ToArray();
             c.AnimControl = jugador.AddComponent<Animator>();
-            c.animator = Add<Animator>("Modelo", jugador);
+            c.animator = Vuelta(Add<Animator>("Modelo", jugador));
             c.equipamento = equipo;
-            // Up, down, right and left on the grid; anchor d faces move d.
+            // Up, down, right and left on the grid. Ray d sets the flag of move 1, 0, 3, 2, so
+            // anchor d faces that move's cell; RotarPlayer(d) then turns the player's back to move
+            // d, and what must face the move (model, throw point, power trigger) is turned round.
             c.direcciones = new[] { "Arriba", "Abajo", "Derecha", "Izquierda" };
             c.Rotaciones = new[] { 0, 180, 90, 270 };
             c.vectoreMove = new[] { new Vector2(0, 1), new Vector2(0, -1), new Vector2(1, 0), new Vector2(-1, 0) };
-            c.PosRotaciones = c.Rotaciones.Select(a =>
+            c.PosRotaciones = new[] { 180, 0, 270, 90 }.Select(a =>
             {
                 var t = Obj("Dir" + a, direcciones).transform;
                 t.localRotation = Quaternion.Euler(0, a, 0);

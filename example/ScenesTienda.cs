@@ -52,7 +52,9 @@ public static partial class Scenes
         var tienda = Obj("CameraStore", menu);
         var avatar = Engine.FindPath("Menu/Avatar");
         var equipo = Equipo(avatar, menu: true);
-        Add<PlayerEditing>(avatar, p => p.HeadMat = equipo.FindObjectInside("Body").GetComponent<SkinnedMeshRenderer>().materials[0]);
+        // The head keeps its own material: LoadEquipment replaces every material of "Body".
+        var cara = Add<SkinnedMeshRenderer>("Cara", equipo.MyObject, r => r.material = new Material((Shader)null) { name = "Cara" });
+        Add<PlayerEditing>(avatar, p => p.HeadMat = cara.material);
         Add<AvatarSettings>(avatar);
 
         var catalogo = Add<CargarCatalogos>(tienda, c =>

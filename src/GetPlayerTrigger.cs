@@ -1,7 +1,8 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Trigger delante del jugador: recuerda al otro jugador que esta dentro.
+/// Trigger delante del jugador: recuerda a los otros jugadores que estan dentro.
 /// </summary>
 public class GetPlayerTrigger : MonoBehaviour
 {
@@ -9,26 +10,26 @@ public class GetPlayerTrigger : MonoBehaviour
     /// El propio jugador, que nunca es objetivo.
     /// </summary>
     public GameObject MyPlayer;
-    GameObject ActualPlayer;
+    List<GameObject> ActualPlayers = new List<GameObject>();
 
     void OnTriggerEnter(Collider col)
     {
         if (col.CompareTag("Player") && col.gameObject != MyPlayer)
         {
-            ActualPlayer = col.gameObject;
+            ActualPlayers.Add(col.gameObject);
         }
     }
 
     void OnTriggerExit(Collider col)
     {
-        if (col.gameObject == ActualPlayer)
-        {
-            ActualPlayer = null;
-        }
+        ActualPlayers.Remove(col.gameObject);
     }
 
+    /// <summary>
+    /// El ultimo jugador que entro y sigue dentro, o null si no queda ninguno.
+    /// </summary>
     public GameObject GetActualPlayer()
     {
-        return ActualPlayer;
+        return ActualPlayers.Count > 0 ? ActualPlayers[ActualPlayers.Count - 1] : null;
     }
 }
