@@ -210,7 +210,6 @@ public static partial class Scenes
             // anchor d faces that move's cell; RotarPlayer(d) then turns the player's back to move
             // d, and what must face the move (model, throw point, power trigger) is turned round.
             c.direcciones = new[] { "Arriba", "Abajo", "Derecha", "Izquierda" };
-            c.Rotaciones = new[] { 0, 180, 90, 270 };
             c.vectoreMove = new[] { new Vector2(0, 1), new Vector2(0, -1), new Vector2(1, 0), new Vector2(-1, 0) };
             c.PosRotaciones = new[] { 180, 0, 270, 90 }.Select(a =>
             {

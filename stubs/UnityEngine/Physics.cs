@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics: no gravity and no collision response. A Rigidbody keeps velocity
-// and isKinematic, forces change a non-kinematic body's velocity by force x step, a non-kinematic body moves by its
-// velocity each step; colliders are boxes (position +- lossyScale/2); raycasts find the nearest
+// and isKinematic; a non-kinematic body's velocity changes by force x step, and the body moves by
+// its velocity each step; colliders are boxes (position +- lossyScale/2); raycasts find the nearest
 // box; OnTriggerEnter is sent when a body's box starts to overlap a trigger's box, and
 // OnTriggerExit to the trigger when it stops.
 using System;
