@@ -105,14 +105,14 @@ public class Host
 
     /// <summary>A number, true/false, text, x,y[,z] (a rotation's angles too), or @PATH (the object,
     /// or its component of the type). For a PhotonStream, what the owner's client sends: values
-    /// split by ';', three numbers a Vector3 and four a Quaternion (x,y,z,w); any word is a PhotonMessageInfo.</summary>
+    /// split by ';', one number an int, three a Vector3 and four a Quaternion (x,y,z,w); any word is a PhotonMessageInfo.</summary>
     static object Convert(string s, Type type)
     {
         if (type == typeof(PhotonPlayer)) return PhotonNetwork.FindPlayer(s);
         if (type == typeof(PhotonMessageInfo)) return new PhotonMessageInfo();
         if (type == typeof(PhotonStream))
             return new PhotonStream(false, s.Split(';').Select(v => v.Split(',').Select(Float).ToArray())
-                .Select(n => n.Length == 4 ? (object)new Quaternion(n[0], n[1], n[2], n[3]) : new Vector3(n[0], n[1], n[2])).ToArray());
+                .Select(n => n.Length == 1 ? (int)n[0] : n.Length == 4 ? (object)new Quaternion(n[0], n[1], n[2], n[3]) : new Vector3(n[0], n[1], n[2])).ToArray());
         if (s.StartsWith("@"))
         {
             var go = Find(s.Substring(1));

@@ -25,7 +25,7 @@ public static partial class Scenes
         new[] { "NaveP", "NavePAvatar", "NavePDisponibles", "NaveAccesorioPrecio", "NaveAccesorioPlayfabID" },
         new[] { "Motor", "MotorAvatar", "MotorDisponibles", "MotorPrecio", "MotorPlayfabID" },
         new[] { "Asiento", "AsientoAvatar", "AsientoDisponibles", "AsientoPrecio", "AsientoPlayfabID" },
-        new[] { "Detalle", "DetalleAvatar", "DetalleDisponibles", null, null },
+        new[] { "Detalle", "DetalleAvatar", "DetalleDisponibles", "DetallePrecio", "DetallePlayfabID" },
     };
 
     const int ItemsPorFila = 2;
@@ -80,8 +80,8 @@ public static partial class Scenes
             foreach (var a in avatares) Add<GetIdCatalogo>(a, g => g.id = fila + 1);
             Set(catalogo, f[1], avatares);
             Set(catalogo, f[2], new bool[ItemsPorFila]);
-            if (f[3] != null) Set(catalogo, f[3], Enumerable.Range(1, ItemsPorFila).Select(i => 50 * i).ToArray());
-            if (f[4] != null) Set(catalogo, f[4], Enumerable.Range(1, ItemsPorFila).Select(i => f[0].ToLower() + i).ToArray());
+            Set(catalogo, f[3], Enumerable.Range(1, ItemsPorFila).Select(i => 50 * i).ToArray());
+            Set(catalogo, f[4], Enumerable.Range(1, ItemsPorFila).Select(i => f[0].ToLower() + i).ToArray());
             var campo = typeof(CargarCatalogos).GetField(f[0]);
             if (campo != null && campo.FieldType == typeof(GameObject[]))
                 campo.SetValue(catalogo, Enumerable.Range(1, ItemsPorFila).Select(i => Obj(f[0] + i, Obj("Grilla" + f[0], grilla), i, fila, 0, active: false)).ToArray());

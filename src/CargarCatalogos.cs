@@ -27,8 +27,8 @@ public class CargarCatalogos : MonoBehaviour
 	private int[][] ListaPrecios;
 	public string[][] ListaPlayfadId;
 	/// <summary>
-	/// Sized 17 in Start, while NombreVar keys 16 and up stay unset, so callers looping over it
-	/// must handle index 16.
+	/// Sized 17 in Start, while NombreVar keys 16 and up stay unset, so the loops that save and
+	/// load it skip index 16.
 	/// </summary>
 	public int[] ObjetosEquipar;
 	public LoadEquipment Equipamento;
@@ -160,6 +160,8 @@ public class CargarCatalogos : MonoBehaviour
 	[Header ("Moto-Detalle")]
 	public GameObject[] DetalleAvatar;
 	public bool[] DetalleDisponibles;
+	public int[] DetallePrecio;
+	public string[] DetallePlayfabID;
 	private bool DetalleState;
 	private bool DetalleStateDisponible;
 
@@ -193,7 +195,7 @@ public class CargarCatalogos : MonoBehaviour
 
 
 		//Este es para establecer con palabras claves que objeto es el que se halla equipado
-		NombreVar[15] = "MotoDetalle";
+		NombreVar[15] = "Ranura15"; //sin categoria: su propia llave no pisa la de MotoDetalle
 		NombreVar[14] = "MotoDetalle";
 		NombreVar[13] = "MotoAsiento";
 		NombreVar[12] = "MotoMotor";
@@ -226,8 +228,7 @@ public class CargarCatalogos : MonoBehaviour
 		ListaPlayfadId[11] = NaveAccesorioPlayfabID;
 		ListaPlayfadId[12] = MotorPlayfabID;
 		ListaPlayfadId[13] = AsientoPlayfabID;
-		// Row 14 points at the seat ids because no detail id array exists.
-		ListaPlayfadId[14] = AsientoPlayfabID;
+		ListaPlayfadId[14] = DetallePlayfabID;
 
 		//Aqui llamo los precios por lista correspondiente
 		ListaPrecios = new int[16][];
@@ -245,8 +246,7 @@ public class CargarCatalogos : MonoBehaviour
 		ListaPrecios[11] = NaveAccesorioPrecio;
 		ListaPrecios[12] = MotorPrecio;
 		ListaPrecios[13] = AsientoPrecio;
-		// Row 14 reuses the seat prices for the same reason as the id row.
-		ListaPrecios[14] = AsientoPrecio;
+		ListaPrecios[14] = DetallePrecio;
 		//Las disponibles
 		ListaDisponible = new bool[16][];
 		ListaDisponible[0] = PechoDisponibles;
@@ -898,6 +898,7 @@ public class CargarCatalogos : MonoBehaviour
 	IEnumerator GuardarDatosWait ()
 	{
 		for (int i = 0; i < ObjetosEquipar.Length; i++) {
+			if (NombreVar[i] == null) continue; //la posicion 16 no tiene llave
 			if (ObjetosEquipar[i] != -1) {
 				PlayerPrefs.SetInt (NombreVar[i], ObjetosEquipar[i]);
 			} else {
@@ -919,6 +920,7 @@ public class CargarCatalogos : MonoBehaviour
 
 		//cargar los avatares deseados 	
 		for (int i = 0; i < ObjetosEquipar.Length; i++) {
+			if (NombreVar[i] == null) continue; //la posicion 16 no tiene llave
 			if (PlayerPrefs.HasKey (NombreVar[i])) {
 
 
@@ -947,6 +949,7 @@ public class CargarCatalogos : MonoBehaviour
 	public void FillInitialCatalogo ()
 	{
 		for (int i = 0; i < NombreVar.Length; i++) {
+			if (NombreVar[i] == null) continue; //la posicion 16 no tiene llave
 			if (!PlayerPrefs.HasKey (NombreVar[i])) {
 				PlayerPrefs.SetInt (NombreVar[i], 0);
 			}

@@ -20,7 +20,7 @@ public class CronometroDoblePuntos : MonoBehaviour
         cronometro = true;
         segundos = ts.Seconds;
         minutos = ts.Minutes;
-        horas = ts.Hours;
+        horas = ts.Days * 24 + ts.Hours;
 
         minutosText.text = minutos.ToString();
         HorasText.text = horas.ToString();
@@ -44,6 +44,7 @@ public class CronometroDoblePuntos : MonoBehaviour
                         horas = 0;
                         minutos = 0;
                         segundos = 0;
+                        cronometro = false;
                     }
                     HorasText.text = horas.ToString();
                 }

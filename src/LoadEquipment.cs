@@ -187,8 +187,8 @@ public class LoadEquipment : Photon.MonoBehaviour
 	/// </summary>
 	public void EquiparView(string objetos){
 		int[] tempObjArray = SepararArray(objetos);
-		// The string is split before the length check, so SepararArray always runs and always
-		// replaces ObjetosEquipar, even when the string is then ignored.
+		// The string is split before the length check; an ignored string leaves ObjetosEquipar as
+		// it is.
 		if(objetos.Length>1 && !verificarEquipar){
 			ObjetosEquipar = AjustarIndices(tempObjArray);
 			verificarEquipar = true;
@@ -254,20 +254,19 @@ public class LoadEquipment : Photon.MonoBehaviour
 		Debug.Log(Numeros);
 		Debug.Log(numbers);
 
-		// This assigns the ObjetosEquipar field itself, not a local. Calling this method replaces
-		// the current loadout with an array as long as the token count.
-		ObjetosEquipar = new int [numbers.Length]; //create an int array the same length as your number of numbers.
-		// Tokens from index 1 up to, but not including, the last token are parsed.
-		for (int i = 1; i < numbers.Length-1; i ++) {
+		// A new array as long as the token count; the current loadout is left as it is.
+		int[] valores = new int [numbers.Length]; //create an int array the same length as your number of numbers.
+		// Tokens from index 1 up to the last token are parsed.
+		for (int i = 1; i < numbers.Length; i ++) {
 			int valor;
 			// A token that is not an integer is stored as -1, so it reads as an empty slot instead
 			// of throwing.
-			ObjetosEquipar [i-1] = int.TryParse(numbers [i].ToString (), out valor) ? valor : -1;
-			Debug.Log("String["+i+"] : "+ObjetosEquipar[i]);
+			valores [i-1] = int.TryParse(numbers [i].ToString (), out valor) ? valor : -1;
+			Debug.Log("String["+i+"] : "+valores[i-1]);
 		}
 		
 		Debug.Log ("datos separados: "+Numeros);
-		return ObjetosEquipar;
+		return valores;
 	}
 
 	/// <summary>
@@ -607,10 +606,10 @@ public class LoadEquipment : Photon.MonoBehaviour
             }
             try
             {
-                if (ObjetosInstanciados[1][0] != null && EquiparMenu && Equipado)
+                if (ObjetosInstanciados[1][1] != null && EquiparMenu && Equipado)
                 {
                     Debug.Log("Eliminadno Hombro");
-                    Destroy(ObjetosInstanciados[1][0].gameObject);
+                    Destroy(ObjetosInstanciados[1][1].gameObject);
                     if (Hombros2Pos.transform.Find("Hombros") && EquiparMenu && Equipado)
                     {
                         Destroy(Hombros2Pos.transform.Find("Hombros").gameObject);
@@ -735,6 +734,7 @@ public class LoadEquipment : Photon.MonoBehaviour
         if (ObjetosEquipar[7] == -1)
         {
             ObjetosEquipar[7] = 0;
+            IndexToInstance = 0;
         }
         else
         {
@@ -752,6 +752,7 @@ public class LoadEquipment : Photon.MonoBehaviour
         if (ObjetosEquipar[8] == -1)
         {
             ObjetosEquipar[8] = 0;
+            IndexToInstance = 0;
         }
         else
         {
@@ -766,6 +767,7 @@ public class LoadEquipment : Photon.MonoBehaviour
         if (ObjetosEquipar[9] == -1)
         {
             ObjetosEquipar[9] = 0;
+            IndexToInstance = 0;
         }
         else
         {
@@ -782,6 +784,7 @@ public class LoadEquipment : Photon.MonoBehaviour
         if (ObjetosEquipar[10] == -1)
         {
             ObjetosEquipar[10] = 0;
+            IndexToInstance = 0;
         }
         else
         {
@@ -801,6 +804,7 @@ public class LoadEquipment : Photon.MonoBehaviour
         if (ObjetosEquipar[11] == -1 || ObjetosEquipar[11] >= NaveAccesorio.Length)
         {
             ObjetosEquipar[11] = 0;
+            IndexToInstance = 0;
         }
         else
         {
@@ -816,6 +820,7 @@ public class LoadEquipment : Photon.MonoBehaviour
         if (ObjetosEquipar[12] == -1)
         {
             ObjetosEquipar[12] = 0;
+            IndexToInstance = 0;
         }
         else
         {
@@ -831,6 +836,7 @@ public class LoadEquipment : Photon.MonoBehaviour
         if (ObjetosEquipar[13] == -1)
         {
             ObjetosEquipar[13] = 0;
+            IndexToInstance = 0;
         }
         else
         {
@@ -845,6 +851,7 @@ public class LoadEquipment : Photon.MonoBehaviour
         if (ObjetosEquipar[14] == -1)
         {
             ObjetosEquipar[14] = 0;
+            IndexToInstance = 0;
         }
         else
         {
@@ -862,23 +869,25 @@ public class LoadEquipment : Photon.MonoBehaviour
 		if (photonView.isMine) {
 			photonView.RPC("EquiparViewArmor",PhotonTargets.Others,GetArrayArmor());
 		}
-        // From the second pass in the menu onward, one shoulder guide found anywhere in the scene
+        // From the second pass in the menu onward, one shoulder guide of this character, if any,
         // is destroyed and every slot is rebuilt with ActualizarSolos. This runs after the full
         // pass above.
         if (EquiparMenu && TimesEquiped >= 1)
         {
-            Destroy(GameObject.Find("Hombros").gameObject);
+            if (FindObjectInside("Hombros") != null)
+                Destroy(FindObjectInside("Hombros"));
 			ActualizarSolos();
         }
 		TimesEquiped++;
     }
 
 	/// <summary>
-	/// Calls ActualizarParte for every slot, passing its current index.
+	/// Calls ActualizarParte for every slot that has a choice, passing its current index.
 	/// </summary>
 	public void ActualizarSolos(){
 		for (int i = 0; i < ObjetosEquipar.Length; i++) {
-			ActualizarParte(i,ObjetosEquipar[i]);
+			if (ObjetosEquipar[i] != -1)
+				ActualizarParte(i,ObjetosEquipar[i]);
 		}
 	}
 

@@ -139,6 +139,7 @@ public class PlayFabControl : MonoBehaviour {
                     ScoreToAdd = 0;
 				}
 		}
+		if (!userStats.ContainsKey("score")) SubmitScore(scoreFinal, ScoreToAdd); //jugador nuevo, aun sin score
 	}
 
 
