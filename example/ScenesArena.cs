@@ -128,9 +128,9 @@ public static partial class Scenes
 
     // ---- Bomb ----
 
-    /// <summary>The player container stands at (5, 0, 9) turned half round: cell (x, z) is at
-    /// world (5 - x, 9 - z).</summary>
-    static Vector3 Celda(float x, float z, float y = 0) { return new Vector3(5 - x, y, 9 - z); }
+    /// <summary>The player container stands at (5, 0, 9) turned a quarter round: cell (x, z) is at
+    /// world (5 + z, 9 - x).</summary>
+    static Vector3 Celda(float x, float z, float y = 0) { return new Vector3(5 + z, y, 9 - x); }
 
     static void Bomb()
     {

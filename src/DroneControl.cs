@@ -211,7 +211,7 @@ public class DroneControl : Photon.MonoBehaviour {
         {
             int positionP = 0;
 
-            positionP = UnityEngine.Random.Range(0, Suelos.Length - 1);
+            positionP = UnityEngine.Random.Range(0, Suelos.Length);
 
             photonView.RPC("PonerObjetoPoder", PhotonTargets.AllViaServer, positionP);
         }
@@ -226,7 +226,7 @@ public class DroneControl : Photon.MonoBehaviour {
         {
             int positionP = 0;
 
-            positionP = UnityEngine.Random.Range(0, Suelos.Length - 1);
+            positionP = UnityEngine.Random.Range(0, Suelos.Length);
 
             photonView.RPC("PonerSpeedUp", PhotonTargets.AllViaServer, positionP);
         }
@@ -249,7 +249,7 @@ public class DroneControl : Photon.MonoBehaviour {
     IEnumerator StartPonerObjetoPoder(int posP)
     {
         // Both pickup sequences reuse PlayerToFollow and LookPlayer, so overlapping attacks or
-        // drops overwrite each other's target.
+        // drops overwrite each other's target; the drop itself goes to the tile posP.
         PlayerToFollow = Suelos[posP].gameObject;
         LookPlayer = true;
         Laser.SetActive(true);
@@ -261,7 +261,7 @@ public class DroneControl : Photon.MonoBehaviour {
 
         // The same ControlPuntaje object is moved and reused on every drop, so only one score
         // pickup exists at a time.
-        ControlPuntaje.transform.position = PlayerToFollow.transform.position;
+        ControlPuntaje.transform.position = Suelos[posP].transform.position;
         ControlPuntaje.SetActive(true);
 
         Instantiate(Resources.Load("Misil/PuntajeParticula"), ControlPuntaje.transform.position, Quaternion.identity);
@@ -283,7 +283,7 @@ public class DroneControl : Photon.MonoBehaviour {
         Laser.GetComponent<LaserDistance>().ActivarLaser(PlayerToFollow, false, false);
         Laser.SetActive(false);
 
-        SpeedUp.transform.position = PlayerToFollow.transform.position;
+        SpeedUp.transform.position = Suelos[posP].transform.position;
         SpeedUp.SetActive(true);
 
         Instantiate(Resources.Load("Misil/PuntajeParticula"), SpeedUp.transform.position, Quaternion.identity);

@@ -264,7 +264,7 @@ public class DualJoystickPlayerController : Photon.MonoBehaviour {
             
 
         }
-        if (Input.GetKeyUp(KeyCode.Space))
+        if (Input.GetKeyUp(KeyCode.Space) && photonView.isMine)
         {
             GetComponent<Rigidbody>().AddRelativeForce(Vector3.right * FuerzaGolpe);
         }
@@ -367,7 +367,8 @@ public class DualJoystickPlayerController : Photon.MonoBehaviour {
         float rightx = rightJoystickInput.x;
         float rightz = rightJoystickInput.y;
 
-        if (leftJoystickInput == Vector3.zero)
+        // Remote copies keep the walk state their owner sends.
+        if (leftJoystickInput == Vector3.zero && photonView.isMine)
         {
             AnimControl.SetBool("Caminar", false);
         }
@@ -494,24 +495,23 @@ public class DualJoystickPlayerController : Photon.MonoBehaviour {
     bool NearPlayerHit;
 
     /// <summary>
-    /// Pushes the last player within DistanceHit found in the tagged list; the list also contains
-    /// this object, which is distance 0.
+    /// Pushes the last other player within DistanceHit found in the tagged list, if any; this
+    /// object is skipped.
     /// </summary>
     public void GolpearPersonaje()
     {
         if (CanHitPlayers)
         {
             Players = GameObject.FindGameObjectsWithTag("Player");
+            NearPlayerHit = false;
             //comparar distancia entre personajes
             for (int i = 0; i < Players.Length; i++)
             {
                 float x = 0;
                 x = Vector3.Distance(this.transform.position, Players[i].transform.position);
-                if (x < DistanceHit)
+                if (x < DistanceHit && Players[i] != this.gameObject)
                 {
                     NearPlayer = Players[i].gameObject;
-                    // NearPlayerHit is never cleared, so once set every later call hits NearPlayer
-                    // even if it has moved away.
                     NearPlayerHit = true;
                 }
             }
@@ -519,10 +519,11 @@ public class DualJoystickPlayerController : Photon.MonoBehaviour {
             if (NearPlayerHit)
             {
                 Vector3 dir = NearPlayer.transform.position - this.transform.position;
-                // The receiver's EnviarGolpe broadcasts the push, and its hit cooldown is started
-                // on every client.
+                // The receiver's EnviarGolpe broadcasts the push; the hitter waits IntervaloGolpe
+                // before it can hit again.
                 NearPlayer.GetComponent<DualJoystickPlayerController>().EnviarGolpe(dir,MyId);
                 StartCoroutine(DarPatada());
+                StartCoroutine(DelayHit());
             }
         }
     }
@@ -585,8 +586,6 @@ public class DualJoystickPlayerController : Photon.MonoBehaviour {
             GetComponent<Rigidbody>().isKinematic = false;
             GetComponent<Rigidbody>().AddForce(direccion * (FuerzaGolpe * 2));
         }
-        
-        StartCoroutine(DelayHit());
     }
 
     IEnumerator DelayHit()
@@ -678,7 +677,7 @@ public class DualJoystickPlayerController : Photon.MonoBehaviour {
         playerToShoot = ControlMisil.GetActualPlayer();
         
         // The target comes from the local missile trigger, which is only enabled on the owner's
-        // instance.
+        // instance; the other copies fire at the sent id through DesplegarMisilView.
         if (playerToShoot != null && PuedeMisil)
         {
             GameObject misil = this.gameObject;
@@ -689,7 +688,7 @@ public class DualJoystickPlayerController : Photon.MonoBehaviour {
             idplayer = playerToShoot.GetComponent<DualJoystickPlayerController>().GetMyId();
             if (photonView.isMine)
             {
-                // Remote copies are told to fire; only the owner starts the cooldown.
+                // Remote copies are told at whom to fire; only the owner starts the cooldown.
                 photonView.RPC("EjecutarPoderOnline", PhotonTargets.Others, 1, idplayer);
                 StartCoroutine(BloquearMisil());
             }
@@ -736,7 +735,7 @@ public class DualJoystickPlayerController : Photon.MonoBehaviour {
     {
         if(pos == 1)
         {
-            DesplegarMisil();
+            DesplegarMisilView(idp);
         }
     }
 

@@ -248,7 +248,7 @@ public class DualJoystickPlayerControllerBomb : Photon.MonoBehaviour
 
      
         //Control de ataque al presionar espacio
-        if(Input.GetKeyUp(KeyCode.Space))
+        if(Input.GetKeyUp(KeyCode.Space) && photonView.isMine)
         { GetComponent<Rigidbody>().AddRelativeForce(Vector3.right*FuerzaGolpe);}
 
        
@@ -423,7 +423,8 @@ public class DualJoystickPlayerControllerBomb : Photon.MonoBehaviour
             if (ActualPos.y < 0)
             { ActualPos.y = 0; }
             parar = true;
-            StartCoroutine(lerpPlayer());
+            StopCoroutine("lerpPlayer");
+            StartCoroutine("lerpPlayer");
           
         }      
     }
@@ -620,9 +621,8 @@ public class DualJoystickPlayerControllerBomb : Photon.MonoBehaviour
                transform.position, Quaternion.identity) as GameObject;
             temp.GetComponent<MisilLinear>().SetDestination(target, 1, MisilIndex);
             int idplayer = target.GetComponent<DualJoystickPlayerControllerBomb>().GetMyId();
-            // Only the owner starts the cooldown and sends the RPC. Remote copies run
-            // DesplegarMisil from EjecutarPoderOnline without sending again, so the call does not
-            // bounce between clients.
+            // Only the owner starts the cooldown and sends the RPC with the target's id. Remote
+            // copies fire at that id through DesplegarMisilView, without sending again.
             if (photonView.isMine)
             {
                 StartCoroutine(BloquearMisil());
@@ -643,7 +643,22 @@ public class DualJoystickPlayerControllerBomb : Photon.MonoBehaviour
     {
         if(pos==0)
         {
-            DesplegarMisil();
+            DesplegarMisilView(dir);
+        }
+    }
+    /// <summary>
+    /// Monta el misil de una copia remota hacia el jugador con id idp
+    /// </summary>
+    public void DesplegarMisilView(int idp)
+    {
+        foreach (DualJoystickPlayerControllerBomb jugador in FindObjectsOfType<DualJoystickPlayerControllerBomb>())
+        {
+            if (jugador.GetMyId() == idp)
+            {
+                GameObject temp = Instantiate(Resources.Load("Bomb/Misil"),
+                   transform.position, Quaternion.identity) as GameObject;
+                temp.GetComponent<MisilLinear>().SetDestination(jugador.gameObject, 1, MisilIndex);
+            }
         }
     }
     /// <summary>
@@ -695,8 +710,9 @@ public class DualJoystickPlayerControllerBomb : Photon.MonoBehaviour
     [PunRPC]
     public void ProcesarPuntajeMine(int idPlayer)
     {
-        // Remote copies report zero for this id, so their local count never adds to the total.
-        FindObjectOfType<GameControllTime>().ControlPuntajeBomb(MyId, 0);
+        // The owner reports its own count; remote copies report zero, so theirs never adds to the
+        // total.
+        FindObjectOfType<GameControllTime>().ControlPuntajeBomb(MyId, photonView.isMine ? ActualPuntaje : 0);
         ActualPuntaje = 0;
     }
     /// <summary>
@@ -717,8 +733,8 @@ public class DualJoystickPlayerControllerBomb : Photon.MonoBehaviour
     /// </summary>
     public void EnableHighSpeed()
     {
-        // On the owner, doubles the animation speed for 8 s. From a remote copy, it asks the other
-        // clients to do so.
+        // On the owner, doubles the animation speed for 8 s. From a remote copy, it asks the
+        // owner's client to do so.
         if(!photonView.isMine)
         {
             photonView.RPC("EnableHighSpeedOther", PhotonTargets.Others);
@@ -731,7 +747,7 @@ public class DualJoystickPlayerControllerBomb : Photon.MonoBehaviour
    [PunRPC]
    public void EnableHighSpeedOther()
     {
-        if(!photonView.isMine)
+        if(photonView.isMine)
         {
             StartCoroutine(HighSpeed());
         }

@@ -64,6 +64,7 @@ public class FloorControl : Photon.MonoBehaviour
                 GetComponent<MeshCollider>().enabled = false;
                 plataforma.SetActive(false);
                 Luz.SetActive(false);
+                StartCoroutine(restaurarSoloSuelo());
             }
             
             photonView.RPC("SendDamageState", PhotonTargets.Others, actualIndex, MyId);        
@@ -93,8 +94,8 @@ public class FloorControl : Photon.MonoBehaviour
             plataforma.GetComponent<MeshRenderer>().enabled = false;
             GetComponent<MeshCollider>().enabled = false;
             plataforma.SetActive(false);
-            // Only a client receiving the broken state starts the 5-second restore. It then tells
-            // all others, including the hitter.
+            // A client receiving the broken state starts the 5-second restore too, as the hitter
+            // does. Each then tells the others, who restore only a tile still broken.
             StartCoroutine(restaurarSoloSuelo());
             Luz.SetActive(false);
         }

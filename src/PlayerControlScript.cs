@@ -46,11 +46,12 @@ public class PlayerControlScript : Photon.MonoBehaviour
     }
 
     private void FixedUpdate() {
+        // Only the owner's body is pushed by this client's keys; remote copies follow the stream.
+        if (photonView.isMine == false) return;
         // Force is applied from the previous step's input, so a key takes effect one physics step
         // later and the push carries on for one step after release.
         GetComponent<Rigidbody>().AddRelativeForce(direccion * amount);
-        // Only one key counts at a time, checked in the order A, W, S, D; input is read on every
-        // client, including remote copies.
+        // Only one key counts at a time, checked in the order A, W, S, D.
         if (Input.GetKey(KeyCode.A))
         {
             direccion = Vector3.left;

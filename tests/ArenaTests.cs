@@ -83,27 +83,57 @@ public class ArenaTests
         Near.Equal(elevador.DownPos.position, elevador.Plataforma.position);
     }
 
-    // A fall scores for the last hitter once; a fall with no hitter scores nothing; the hitter
-    // scores at most once a second.
+    // A fall scores for the last hitter once; a fall with no hitter scores nothing. The hitter
+    // never kicks itself nor a player out of reach, and waits IntervaloGolpe between kicks.
     [Fact]
-    public void HitterScoresOncePerFall()
+    public void HitsAndFalls()
     {
         var ana = ConAna();
+        var yo = Yo();
         var puntos = Play.Get<GameControllTime>("CanvasTiempo").Puntajes;
-        System.Action golpe = () => { ana.transform.position = new Vector3(-3, 0, 2); Yo().GolpearPersonaje(); };
+        System.Action<float> golpe = x => { ana.transform.position = new Vector3(x, 0, 2); yo.GolpearPersonaje(); ana.SendPlataforma(1); };
         ana.SendPlataforma(1);
         Assert.Equal(0, puntos[0]);
-        golpe();
-        ana.SendPlataforma(1);
+        golpe(30);
+        Assert.False(yo.SonidoPatada.isPlaying);
+        golpe(-3);
         ana.SendPlataforma(1);
         Assert.Equal(1, puntos[0]);
-        golpe();
-        ana.SendPlataforma(1);
+        Engine.Run(1.1f);
+        golpe(-3);
         Assert.Equal(1, puntos[0]);
         Engine.Run(1);
-        golpe();
-        ana.SendPlataforma(1);
+        golpe(-3);
         Assert.Equal(2, puntos[0]);
+        Engine.Run(2.1f);
+        golpe(30);
+        Assert.Equal(2, puntos[0]);
+    }
+
+    // Another client's copy keeps the walk state its owner sends and fires the missile at the id
+    // its owner sent; Space pushes only this client's player.
+    [Fact]
+    public void RemoteCopyFollowsItsOwner()
+    {
+        var ana = ConAna();
+        var yo = Yo();
+        ana.OnPhotonSerializeView(new PhotonStream(false, new object[] { Quaternion.identity, ana.transform.position, 1 }), new PhotonMessageInfo());
+        Engine.Step();
+        Assert.True(ana.AnimControl.GetBool("Caminar"));
+
+        ana.EjecutarPoderOnline(1, 1);
+        var misil = Object.FindObjectsOfType<MisilLinear>().Single();
+        for (int i = 0; i < 4; i++) misil.IncrementAmount(i == 3);
+        Engine.Run(3);
+        Near.Equal(yo.transform.position, misil.transform.position);
+
+        Engine.Run(5.1f);
+        yo.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        Input.Press(KeyCode.Space);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(Vector3.zero, ana.GetComponent<Rigidbody>().velocity);
+        Assert.True(yo.GetComponent<Rigidbody>().velocity.magnitude > 0);
     }
 
     // The powers share a 10 s wait; a frozen player cannot move for 5 s and shows the marker.

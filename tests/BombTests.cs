@@ -10,7 +10,7 @@ public class BombTests
     }
 
     /// <summary>World position of grid cell (x, z) at the players' height.</summary>
-    static Vector3 Celda(float x, float z) { return new Vector3(5 - x, 5.3f, 9 - z); }
+    static Vector3 Celda(float x, float z) { return new Vector3(5 + z, 5.3f, 9 - x); }
 
     static FloorControl Baldosa(int x, int z) { return Play.Get<FloorControl>("Piso/Baldosa" + x + z); }
 
@@ -75,6 +75,11 @@ public class BombTests
         for (int i = 0; i < 4; i++) misil.IncrementAmount(i == 3);
         Engine.Run(3);
         Near.Equal(ana.transform.position, misil.transform.position);
+        ana.EjecutarPoderOnline(0, 1);
+        var respuesta = Object.FindObjectsOfType<MisilLinear>().Single(m => m != misil);
+        for (int i = 0; i < 4; i++) respuesta.IncrementAmount(i == 3);
+        Engine.Run(3);
+        Near.Equal(yo.transform.position, respuesta.transform.position);
 
         int puntos = yo.ActualPuntaje;
         yo.ProcesarPuntaje(1);
@@ -126,6 +131,9 @@ public class BombTests
         baldosa.AddDamage(false, 1);
         Assert.False(baldosa.plataforma.activeSelf);
         Assert.False(baldosa.GetComponent<MeshCollider>().enabled);
+        Engine.Run(5.1f);
+        Assert.True(baldosa.plataforma.activeSelf);
+        baldosa.AddDamage(false, 1);
         baldosa.CleanFloor();
         Assert.True(baldosa.plataforma.activeSelf);
         Assert.Equal(0, baldosa.actualIndex);
@@ -136,7 +144,8 @@ public class BombTests
         Assert.True(baldosa.plataforma.activeSelf);
     }
 
-    // At most one point per 0.8 s; a frozen player cannot jump for 5 s; high speed lasts 8 s.
+    // At most one point per 0.8 s; a frozen player cannot jump for 5 s; high speed lasts 8 s. What
+    // this player's copy on another client asks for reaches the owner: its points and the speed-up.
     [Fact]
     public void PointRateFreezeAndSpeed()
     {
@@ -152,6 +161,9 @@ public class BombTests
         Engine.Run(0.4f);
         yo.AddPoint();
         Assert.Equal(2, yo.ActualPuntaje);
+        yo.ProcesarPuntajeMine(1);
+        Assert.Equal(2, Play.Get<GameControllTime>("CanvasTiempo").Puntajes[0]);
+        Assert.Equal(0, yo.ActualPuntaje);
 
         yo.CongelarPlayer();
         Assert.True(yo.Bloqueado.activeSelf);
@@ -166,18 +178,22 @@ public class BombTests
         Assert.Equal(2, yo.animator.speed);
         Engine.Run(8.1f);
         Assert.Equal(1, yo.animator.speed);
+        yo.EnableHighSpeedOther();
+        Assert.Equal(2, yo.animator.speed);
 
         yo.GetComponentInChildren<AnimEvent>().RevifyFloor();
         Assert.Contains("Jump", yo.AnimControl.Triggers);
     }
 
-    // The drone lays the score and speed-up pickups on a tile.
+    // The drone lays the score and speed-up pickups on a tile, also when an attack ends meanwhile.
     [Fact]
     public void DronePickupsOnATile()
     {
         Play.Start();
         Play.ToGame(3);
         var drone = Play.Get<DroneControl>("Drone");
+        drone.EjecutarAtaque(1);
+        Engine.Run(2);
         drone.InstanciarPuntajeBomb();
         Engine.Run(3.6f);
         Assert.True(drone.ControlPuntaje.activeSelf);

@@ -247,7 +247,7 @@ public class GameTests
     }
 
     // J18: a key pushes the body one physics step later; a remote copy eases toward what another
-    // copy wrote.
+    // copy wrote, and no key of this client pushes it.
     [Fact]
     public void BodyPushedByKeys()
     {
@@ -271,5 +271,9 @@ public class GameTests
         Assert.InRange(copia.transform.position.x, 0.01f, 1);
         Engine.Run(5);
         Assert.InRange(copia.transform.position.x, 2, 4);
+        Input.Press(KeyCode.W);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(Vector3.zero, copia.GetComponent<Rigidbody>().velocity);
     }
 }
