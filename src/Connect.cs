@@ -137,7 +137,7 @@ public class Connect :Photon.MonoBehaviour
             RoomInfo[] _roomInfo = PhotonNetwork.GetRoomList();
             for (var i = 0; i < _roomInfo.Length; i++)
             {
-                if (_roomInfo[i].Name == "name")
+                if (_roomInfo[i].Name == ModPrivateName)
                 {
                     Debug.Log("Este partida existe !");
                     a = false;
@@ -186,9 +186,9 @@ public class Connect :Photon.MonoBehaviour
         m_InstanceMod = new GameObject("modparty").AddComponent<ModParty>();
         DestroyObjects[1] = m_InstanceMod.gameObject;
         m_InstanceMax.maxplayers = PlayerMax;
-        DestroyObjects[2] = m_InstanceMod.gameObject;
+        DestroyObjects[2] = ClickMenuMain.m_InstancePseudo.gameObject;
         m_InstanceMod.modparty = ModParty;
-        DestroyObjects[3] = m_InstanceMod.gameObject;
+        DestroyObjects[3] = ClickMenuMain.m_InstanceLevel.gameObject;
 
         GameObject m_Player = PhotonNetwork.Instantiate("PlayerID", new Vector3(0, 0, 0), Quaternion.identity, 0);
         m_Player.name = "PlayerID";

@@ -40,6 +40,7 @@ public class ListPlayer : Photon.MonoBehaviour {
 			photonView.RPC ("SendPlayerAll", PhotonTargets.Others, name[i],i); // Enviamos el nombre de cada jugador en rpcs.
 		}
 			
+		partymod = ModeNames[Connect.m_InstanceMod.modparty];
 		ModParty.text = partymod;
 		// Receivers load Niveles[modparty], so every client must list its scenes in the same
 		// order.

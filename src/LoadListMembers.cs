@@ -126,8 +126,8 @@ public class LoadListMembers : Photon.MonoBehaviour
         //we test if we're master client
         if (PhotonNetwork.isMasterClient)
         {
-            //we test how max players we must have connected
-            if (Connect.m_InstanceMax.maxplayers == 4 && !this.partyLaunch)
+            //we test if every player in the room is loaded
+            if (this.nbrprogress == PhotonNetwork.room.PlayerCount && !this.partyLaunch)
             {
                 Debug.Log("Iniciando Partida con: " + Connect.m_InstanceMax.maxplayers.ToString() + " Jugadores");
 

@@ -200,7 +200,7 @@ public class ManageListMembers : Photon.MonoBehaviour
 		if (PhotonNetwork.isMasterClient)
 		{
 			//when we reach the minimum of players we can play
-			if (this.playersList.Count == Connect.MinimunPlayers)
+			if (this.playersList.Count >= Connect.MinimunPlayers)
 			{
 				if (this.playersList.Count == Connect.MinimunPlayers)
 				{
@@ -299,9 +299,9 @@ public class ManageListMembers : Photon.MonoBehaviour
 	[PunRPC]
 	private void StartCountdown(double elevatorCountdownTimerStart)
 	{
-		//We set countdown by default
-		this.RoomCountdown -= (float)(PhotonNetwork.time - elevatorCountdownTimerStart);
+		//We set countdown by default, then take off the time since the master started it
 		StartCoroutine("Countdown");
+		this.RoomCountdown -= (float)(PhotonNetwork.time - elevatorCountdownTimerStart);
 	}
 
 	#region IEnumerator(es)
@@ -537,7 +537,7 @@ public class ManageListMembers : Photon.MonoBehaviour
 			this.playersList.Remove(removePlayer);
 		}
 
-		for (int i = 0; i < PlayersInRoom; i++)
+		for (int i = 0; i < this.playersList.Count; i++)
 		{
 			this.playersList[i].id = i;
 		}
@@ -552,8 +552,9 @@ public class ManageListMembers : Photon.MonoBehaviour
 			this.MemberSelect[player.id].interactable = true;
 		}
 
-		//on envoi la liste a tous mis a jour
-		this.RpcAddPlayerToList(PlayersInRoom);
+		//on envoi la liste a tous mis a jour (seul le master)
+		if (PhotonNetwork.isMasterClient)
+			this.RpcAddPlayerToList(PlayersInRoom);
 	}
 
 	/// <summary>

@@ -8,7 +8,8 @@ public class GameTests
 {
     static GameControllTime Reloj() { return Play.Get<GameControllTime>("CanvasTiempo"); }
 
-    // J11: the load screen lists and ticks the players, then loads the chosen world.
+    // J11: the load screen lists and ticks the players, then loads the chosen world once every
+    // player has loaded; a player who never loads sends everyone back to the menu.
     [Fact]
     public void LoadScreenLaunchesTheWorld()
     {
@@ -23,8 +24,17 @@ public class GameTests
         Assert.Equal("ana", lista.textPseudo[1].text);
         Assert.True(lista.Validate[0].enabled);
         Assert.False(lista.Validate[1].enabled);
+        Play.Loaded();
+        Assert.True(lista.Validate[1].enabled);
         Engine.Run(12);
         Assert.Equal("Planet", Engine.ActiveScene);
+
+        Play.Start();
+        Play.ToRoom(1);
+        Play.Join("ana");
+        Engine.Run(13.6f);
+        Assert.Equal("index", Engine.ActiveScene);
+        Assert.False(PhotonNetwork.connected);
     }
 
     [Fact]
@@ -49,7 +59,7 @@ public class GameTests
         Play.Start();
         Play.ToRoom(1);
         Play.Join("ana");
-        Engine.Run(1.6f);
+        Play.Loaded();
         while (Engine.ActiveScene == "Load")
         {
             Assert.Equal("", Play.Get<Text>("Lista/Error").text);
@@ -64,7 +74,7 @@ public class GameTests
         Play.Start();
         Play.ToRoom(2);
         Play.Join("ana");
-        Engine.Run(1.6f);
+        Play.Loaded();
         Play.Find("ListaModo").SetActive(true);
         Engine.Run(0.5f);
         Assert.Equal("Slide", Engine.ActiveScene);

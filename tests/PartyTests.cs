@@ -117,7 +117,8 @@ public class PartyTests
         Assert.Equal(3, PlayerPrefs.GetInt("LevelToLoad"));
     }
 
-    // J10: title, slots, countdown, map choice; a second player fills the room and the lobby loads "Load".
+    // J10: title, slots, countdown, map choice; a second player is enough and the lobby loads
+    // "Load", closing the room once it is full.
     [Fact]
     public void LobbyFillsAndLaunches()
     {
@@ -144,6 +145,12 @@ public class PartyTests
         Assert.Equal("  ana", sala.pseudoText[1].text);
         Engine.Step();
         Assert.Equal("Jugadores Listos, Iniciando partida...", sala.JugadoresListos.text);
+        Assert.True(PhotonNetwork.room.IsOpen);
+        Play.Join("luis");
+        Play.Join("marta");
+        Engine.Step();
+        Assert.False(PhotonNetwork.room.IsOpen);
+        Assert.False(PhotonNetwork.room.IsVisible);
         Engine.Run(1.6f);
         Assert.Equal("Load", Engine.ActiveScene);
     }
@@ -161,5 +168,11 @@ public class PartyTests
         Assert.Equal(new[] { "pedrito", "luis" }, sala.playersList.Select(p => p.pseudo));
         Assert.Equal("  luis", sala.pseudoText[1].text);
         Assert.False(sala.pseudoText[2].gameObject.activeSelf);
+
+        // marta is in the room, her request to be listed not yet at the master, when luis leaves.
+        PhotonNetwork.AddRemotePlayer("marta");
+        PhotonNetwork.RemoveRemotePlayer("luis");
+        Assert.Equal("  pedrito", sala.pseudoText[0].text);
+        Assert.True(sala.pseudoText[0].gameObject.activeSelf);
     }
 }

@@ -40,6 +40,13 @@ static class Play
         Get<ManageListMembers>("Menu/Party/Room").CmdAddPlayerToList(PhotonNetwork.FindPlayer(name), name, "7", PhotonNetwork.room.PlayerCount);
     }
 
+    /// <summary>ana's client tells the master's load screen that she has loaded, as its RPC would.</summary>
+    public static void Loaded()
+    {
+        for (int i = 0; i < 200 && Engine.ActiveScene != "Load"; i++) Engine.Step();
+        Get<LoadListMembers>("Lista").SendOkMaster(1);
+    }
+
     /// <summary>From the login, through the lobby and the load screen, into a world's scene with
     /// a second player ("ana") whose PlayerID is here too.</summary>
     public static void ToGame(int world)
@@ -48,6 +55,7 @@ static class Play
         PhotonNetwork.AddRemotePlayer("ana");
         PhotonNetwork.InstantiateRemote("ana", "PlayerID", Vector3.zero);
         Get<ManageListMembers>("Menu/Party/Room").CmdAddPlayerToList(PhotonNetwork.FindPlayer("ana"), "ana", "7", 2);
+        Loaded();
         for (int i = 0; i < 2000 && Engine.ActiveScene != Scenes.Mundos[world]; i++) Engine.Step();
         Engine.Run(0.1f);
     }
