@@ -109,10 +109,10 @@ public class Connect :Photon.MonoBehaviour
         if (!PrivateMod && !Unirse)
         {
             
-                Hashtable m_h = new Hashtable();
-                m_h.Add("TY", ModParty.ToString());
+                Hashtable propiedades = new Hashtable();
+                propiedades.Add(RoomProperty.Type, ModParty.ToString());
                 
-                    PhotonNetwork.JoinRandomRoom(m_h, 0);
+                    PhotonNetwork.JoinRandomRoom(propiedades, 0);
             
         }
         else if (Unirse)
@@ -133,21 +133,21 @@ public class Connect :Photon.MonoBehaviour
         else
         {
 
-            bool a = true;
+            bool crearPartida = true;
             RoomInfo[] _roomInfo = PhotonNetwork.GetRoomList();
             for (var i = 0; i < _roomInfo.Length; i++)
             {
                 if (_roomInfo[i].Name == ModPrivateName)
                 {
                     Debug.Log("Este partida existe !");
-                    a = false;
+                    crearPartida = false;
                     break;
                 }
             }
-            if (a)
+            if (crearPartida)
             {
                 Debug.Log("Creando partida privada");
-                CretePrivateGame();
+                CreatePrivateGame();
             }
 
         }
@@ -159,9 +159,9 @@ public class Connect :Photon.MonoBehaviour
         RoomOptions _options = new RoomOptions();
         _options.maxPlayers = (byte)PlayerMax;
         _options.customRoomProperties = new Hashtable();
-        _options.customRoomProperties.Add("C0", "Test");
-        _options.customRoomProperties.Add("TY", ModParty.ToString());
-        _options.customRoomPropertiesForLobby = new string[] { "C0", "TY" };
+        _options.customRoomProperties.Add(RoomProperty.Map, "Test");
+        _options.customRoomProperties.Add(RoomProperty.Type, ModParty.ToString());
+        _options.customRoomPropertiesForLobby = new string[] { RoomProperty.Map, RoomProperty.Type };
         if (!PrivateMod)
         {
             PhotonNetwork.CreateRoom("TestMap@" + Guid.NewGuid().ToString("N"), _options, null);
@@ -230,7 +230,7 @@ public class Connect :Photon.MonoBehaviour
         
         if (state)
         {
-            ModPrivateName=TextoPrivateParty.text.ToString();
+            ModPrivateName=TextoPrivateParty.text;
             PrivateMod = true;
             FindRoom();
             
@@ -250,22 +250,22 @@ public class Connect :Photon.MonoBehaviour
     {
         ConnectInUpdate = true;
         connect = true;
-        ModPrivateName = TextoPrivateParty.text.ToString();
+        ModPrivateName = TextoPrivateParty.text;
         ModParty = 0;
         PrivateMod = true;
         Unirse = true;
     }
 
-    private void CretePrivateGame()
+    private void CreatePrivateGame()
     {
         Debug.Log("Crendo una partida privada");
         RoomOptions _options = new RoomOptions();
         _options.maxPlayers = (byte)PlayerMax;
         _options.customRoomProperties = new Hashtable();
-        _options.customRoomProperties.Add("C0","Test");
-        _options.customRoomProperties.Add("TY", ModParty.ToString());
-        _options.customRoomPropertiesForLobby = new string[] { "C0", "TY" };
-        PhotonNetwork.CreateRoom(ModPrivateName.ToString(), _options, null);
+        _options.customRoomProperties.Add(RoomProperty.Map,"Test");
+        _options.customRoomProperties.Add(RoomProperty.Type, ModParty.ToString());
+        _options.customRoomPropertiesForLobby = new string[] { RoomProperty.Map, RoomProperty.Type };
+        PhotonNetwork.CreateRoom(ModPrivateName, _options, null);
         Roomcreate = true;
     }
 
