@@ -25,7 +25,7 @@ public class CargarCatalogos : MonoBehaviour
 	//Array en tamaño de filas de las partes a equipar, esto es automatico no es necesario cambiar valores
 	public bool[][] ListaDisponible;
 	private int[][] ListaPrecios;
-	public string[][] ListaPlayfadId;
+	public string[][] ListaPlayfabId;
 	/// <summary>
 	/// Sized 17 in Start, while NombreVar keys 16 and up stay unset, so the loops that save and
 	/// load it skip index 16.
@@ -213,22 +213,22 @@ public class CargarCatalogos : MonoBehaviour
 		NombreVar[0] = "pecho";
 
 		//Aqui lleno los  playfabids por listas correspondientes
-		ListaPlayfadId = new string[16][];
-		ListaPlayfadId[0] = PechoPlayfabID;
-		ListaPlayfadId[1] = HombrosPlayfabID;
-		ListaPlayfadId[2] = FemurPlayfabID;
-		ListaPlayfadId[3] = BrazoPlayfabID;
-		ListaPlayfadId[4] = MisilesPlayfabID;
-		ListaPlayfadId[5] = BotasPlayfabID;
-		ListaPlayfadId[6] = PelosPlayfabID;
-		ListaPlayfadId[7] = ZapatosPlayfabID;
-		ListaPlayfadId[8] = GuantesPlayfabID;
-		ListaPlayfadId[9] = TrajesPlayfabID;
-		ListaPlayfadId[10] = NavePlayfabID;
-		ListaPlayfadId[11] = NaveAccesorioPlayfabID;
-		ListaPlayfadId[12] = MotorPlayfabID;
-		ListaPlayfadId[13] = AsientoPlayfabID;
-		ListaPlayfadId[14] = DetallePlayfabID;
+		ListaPlayfabId = new string[16][];
+		ListaPlayfabId[0] = PechoPlayfabID;
+		ListaPlayfabId[1] = HombrosPlayfabID;
+		ListaPlayfabId[2] = FemurPlayfabID;
+		ListaPlayfabId[3] = BrazoPlayfabID;
+		ListaPlayfabId[4] = MisilesPlayfabID;
+		ListaPlayfabId[5] = BotasPlayfabID;
+		ListaPlayfabId[6] = PelosPlayfabID;
+		ListaPlayfabId[7] = ZapatosPlayfabID;
+		ListaPlayfabId[8] = GuantesPlayfabID;
+		ListaPlayfabId[9] = TrajesPlayfabID;
+		ListaPlayfabId[10] = NavePlayfabID;
+		ListaPlayfabId[11] = NaveAccesorioPlayfabID;
+		ListaPlayfabId[12] = MotorPlayfabID;
+		ListaPlayfabId[13] = AsientoPlayfabID;
+		ListaPlayfabId[14] = DetallePlayfabID;
 
 		//Aqui llamo los precios por lista correspondiente
 		ListaPrecios = new int[16][];
@@ -806,9 +806,9 @@ public class CargarCatalogos : MonoBehaviour
 
 				Debug.Log ("Este objeto es de la lista: " + id.ToString() + " - en la posición:" + i.ToString());
 				Debug.Log ("Comprando Item");
-				// ListaPlayfadId, ListaPrecios and ListaDeObjetos must line up at [id][i], or the
+				// ListaPlayfabId, ListaPrecios and ListaDeObjetos must line up at [id][i], or the
 				// wrong item is charged.
-				FindObjectOfType <PlayFabControl>().ComprarItem (ListaPlayfadId[id][i], ListaPrecios[id][i]);
+				FindObjectOfType <PlayFabControl>().ComprarItem (ListaPlayfabId[id][i], ListaPrecios[id][i]);
 				// The avatar is updated straight after the purchase call, before any result of it
 				// is known here, and ListaDisponible is not changed.
 				Equipamento.ActualizarParte (id, i);

@@ -188,7 +188,7 @@ public class PlayFabControl : MonoBehaviour {
 
 		CargarCatalogos CargarData = FindObjectOfType (typeof(CargarCatalogos)) as CargarCatalogos;
 	
-		string[][] InfoIdPlayfad = CargarData.ListaPlayfadId;
+		string[][] InfoIdPlayfab = CargarData.ListaPlayfabId;
 
         foreach (ItemInstance item in result.Inventory){
 			try{
@@ -215,9 +215,9 @@ public class PlayFabControl : MonoBehaviour {
 		foreach (string key in InventoryItems.Keys) {
 			uint value = InventoryItems[key];
 			Debug.Log ("Objeto : " + key);
-			for (int i = 0; i < InfoIdPlayfad.Length-1; i++) {
-				for (int j = 0; j < InfoIdPlayfad [i].Length; j++) {	
-					if (InfoIdPlayfad [i] [j] == key.ToString ()) {
+			for (int i = 0; i < InfoIdPlayfab.Length-1; i++) {
+				for (int j = 0; j < InfoIdPlayfab [i].Length; j++) {	
+					if (InfoIdPlayfab [i] [j] == key.ToString ()) {
 						CargarData.DesbloquearItem (i, j, true);
 						Debug.Log ("Activando item: " + i.ToString () + " " + j.ToString ());
 					}
