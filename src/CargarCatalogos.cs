@@ -793,11 +793,9 @@ public class CargarCatalogos : MonoBehaviour
 		} else {
 			return;
 		}
-		int id = 0;
-
 		// GetId is 1-based; subtracting one gives the list row, for example id 3 gives row 2,
 		// which is femur.
-		id = seguir.GetComponent <GetIdCatalogo>().GetId() - 1;
+		int id = seguir.GetComponent <GetIdCatalogo>().GetId() - 1;
 		Debug.Log ("Nombre del objeto: " + seguir.name);
 		for (int i = 0; i < ListaDeObjetos[id].Length; i++) {
 			// Items are matched by GameObject name, so two avatars with the same name in one row
@@ -828,8 +826,7 @@ public class CargarCatalogos : MonoBehaviour
 	{
 		GameObject seguir = SeguidorObj.GetComponent <BotonControl>().GetObjectTrack();
 
-		int id = 0;
-		id = seguir.GetComponent <GetIdCatalogo>().GetId() - 1;
+		int id = seguir.GetComponent <GetIdCatalogo>().GetId() - 1;
 		Debug.Log ("Nombre del objeto: " + seguir.name);
 		for (int i = 0; i < ListaDeObjetos[id].Length; i++) {
 			if (seguir.gameObject.name == ListaDeObjetos[id][i].name) {
@@ -854,9 +851,8 @@ public class CargarCatalogos : MonoBehaviour
 		} else {
 			return;
 		}
-		int id = 0;
 		//Busco a que objeto le hicieron click
-		id = seguir.GetComponent <GetIdCatalogo>().GetId() - 1;
+		int id = seguir.GetComponent <GetIdCatalogo>().GetId() - 1;
 		Debug.Log ("Nombre del objeto: " + seguir.name);
 		for (int i = 0; i < ListaDeObjetos[id].Length; i++) {
 			if (seguir.gameObject.name == ListaDeObjetos[id][i].name) {

@@ -149,9 +149,8 @@ public class DroneControl : Photon.MonoBehaviour {
                 vectorIds[i] = Controllers[i].GetMyId();
             }
 
-            int playerAttack = 0;
             // One of the collected ids, any of them, is the player to attack.
-            playerAttack = vectorIds[UnityEngine.Random.Range(0, Controllers.Length)];
+            int playerAttack = vectorIds[UnityEngine.Random.Range(0, Controllers.Length)];
 
             // AllViaServer also runs the attack on this client, in the order the server relays it.
             photonView.RPC("EjecutarAtaque", PhotonTargets.AllViaServer, playerAttack);
@@ -209,9 +208,7 @@ public class DroneControl : Photon.MonoBehaviour {
         
         if (PhotonNetwork.isMasterClient)
         {
-            int positionP = 0;
-
-            positionP = UnityEngine.Random.Range(0, Suelos.Length);
+            int positionP = UnityEngine.Random.Range(0, Suelos.Length);
 
             photonView.RPC("PonerObjetoPoder", PhotonTargets.AllViaServer, positionP);
         }
@@ -224,9 +221,7 @@ public class DroneControl : Photon.MonoBehaviour {
 
         if (PhotonNetwork.isMasterClient)
         {
-            int positionP = 0;
-
-            positionP = UnityEngine.Random.Range(0, Suelos.Length);
+            int positionP = UnityEngine.Random.Range(0, Suelos.Length);
 
             photonView.RPC("PonerSpeedUp", PhotonTargets.AllViaServer, positionP);
         }

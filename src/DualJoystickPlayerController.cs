@@ -308,7 +308,7 @@ public class DualJoystickPlayerController : Photon.MonoBehaviour {
         // reset to 0 afterwards so one fall scores once.
         if(IDLastPlayer != 0)
         {
-            DualJoystickPlayerController[] ObList = FindObjectsOfType(typeof(DualJoystickPlayerController)) as DualJoystickPlayerController[];
+            DualJoystickPlayerController[] ObList = FindObjectsOfType<DualJoystickPlayerController>();
             for (int i = 0; i < ObList.Length; i++)
             {
                 // Each controller checks whether idplayer matches its own MyId, so only the
@@ -507,9 +507,8 @@ public class DualJoystickPlayerController : Photon.MonoBehaviour {
             //comparar distancia entre personajes
             for (int i = 0; i < Players.Length; i++)
             {
-                float x = 0;
-                x = Vector3.Distance(this.transform.position, Players[i].transform.position);
-                if (x < DistanceHit && Players[i] != this.gameObject)
+                float distancia = Vector3.Distance(this.transform.position, Players[i].transform.position);
+                if (distancia < DistanceHit && Players[i] != this.gameObject)
                 {
                     NearPlayer = Players[i].gameObject;
                     NearPlayerHit = true;
@@ -673,19 +672,16 @@ public class DualJoystickPlayerController : Photon.MonoBehaviour {
     IEnumerator DesplegarMisilWait()
     {
         
-        GameObject playerToShoot = null;
-        playerToShoot = ControlMisil.GetActualPlayer();
+        GameObject playerToShoot = ControlMisil.GetActualPlayer();
         
         // The target comes from the local missile trigger, which is only enabled on the owner's
         // instance; the other copies fire at the sent id through DesplegarMisilView.
         if (playerToShoot != null && PuedeMisil)
         {
-            GameObject misil = this.gameObject;
-            misil = Instantiate(Resources.Load("Bomb/Misil"), this.transform.position, Quaternion.identity) as GameObject;
+            GameObject misil = Instantiate(Resources.Load("Bomb/Misil"), this.transform.position, Quaternion.identity) as GameObject;
             misil.GetComponent<MisilLinear>().SetDestination(playerToShoot, 0,MisilIndex);
             //check position
-            int idplayer = 0;
-            idplayer = playerToShoot.GetComponent<DualJoystickPlayerController>().GetMyId();
+            int idplayer = playerToShoot.GetComponent<DualJoystickPlayerController>().GetMyId();
             if (photonView.isMine)
             {
                 // Remote copies are told at whom to fire; only the owner starts the cooldown.
@@ -703,7 +699,7 @@ public class DualJoystickPlayerController : Photon.MonoBehaviour {
     /// </summary>
     public void DesplegarMisilView(int idp)
     {
-        DualJoystickPlayerController[] ObList = FindObjectsOfType(typeof(DualJoystickPlayerController)) as DualJoystickPlayerController[];
+        DualJoystickPlayerController[] ObList = FindObjectsOfType<DualJoystickPlayerController>();
         int pos = 0;
         for(int i = 0; i < ObList.Length; i++)
         {
@@ -741,13 +737,10 @@ public class DualJoystickPlayerController : Photon.MonoBehaviour {
 
     public void EjecutarDrone()
     {
-        GameObject playerToShoot = null;
-
-        playerToShoot = ControlMisil.GetActualPlayer();
+        GameObject playerToShoot = ControlMisil.GetActualPlayer();
         if (playerToShoot != null && PuedeMisil)
         {
-            int idplayer = 0;
-            idplayer = playerToShoot.GetComponent<DualJoystickPlayerController>().GetMyId();
+            int idplayer = playerToShoot.GetComponent<DualJoystickPlayerController>().GetMyId();
             StartCoroutine(BloquearMisil());
             FindObjectOfType<DroneControl>().SolicitarAtaque(idplayer);
         }

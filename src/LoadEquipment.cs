@@ -261,7 +261,7 @@ public class LoadEquipment : Photon.MonoBehaviour
 			int valor;
 			// A token that is not an integer is stored as -1, so it reads as an empty slot instead
 			// of throwing.
-			valores [i-1] = int.TryParse(numbers [i].ToString (), out valor) ? valor : -1;
+			valores [i-1] = int.TryParse(numbers [i], out valor) ? valor : -1;
 			Debug.Log("String["+i+"] : "+valores[i-1]);
 		}
 		

@@ -72,7 +72,7 @@ public class LoadListMembers : Photon.MonoBehaviour
     private void Start()
     {
         //I search all players connected
-        this.name2 = new PhotonPlayer[(int)PhotonNetwork.room.PlayerCount];
+        this.name2 = new PhotonPlayer[PhotonNetwork.room.PlayerCount];
         this.name2 = PhotonNetwork.playerList;
 
         //I fill table name with this amount

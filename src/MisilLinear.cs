@@ -103,8 +103,7 @@ public class MisilLinear : MonoBehaviour {
 
             MisilLoaded = true;
 
-            GameObject go = gameObject;
-            go = Instantiate(Misiles[MisilIndex], MisilPos.transform.position, MisilPos.transform.rotation) as GameObject;
+            GameObject go = Instantiate(Misiles[MisilIndex], MisilPos.transform.position, MisilPos.transform.rotation);
             Debug.Log("Misil Cargado");
 
             go.transform.SetParent(MisilPos.transform);

@@ -127,8 +127,7 @@ public class PlayFabControl : MonoBehaviour {
 	private void ConstructLeaderboard(GetUserStatisticsResult result)
 	{
 		int scoreFinal = 0;
-		Dictionary<string, int> userStats = new Dictionary<string, int>();
-		userStats = result.UserStatistics;
+		Dictionary<string, int> userStats = result.UserStatistics;
 
 		foreach (string key in userStats.Keys){
 			int value = userStats[key];
@@ -186,7 +185,7 @@ public class PlayFabControl : MonoBehaviour {
 
 		bool Active = true;
 
-		CargarCatalogos CargarData = FindObjectOfType (typeof(CargarCatalogos)) as CargarCatalogos;
+		CargarCatalogos CargarData = FindObjectOfType <CargarCatalogos>();
 	
 		string[][] InfoIdPlayfab = CargarData.ListaPlayfabId;
 
@@ -202,7 +201,7 @@ public class PlayFabControl : MonoBehaviour {
                     Active = false; //el doble puntaje esta en el inventario
                     System.DateTime Fecha2New = new System.DateTime (item.Expiration.Value.Year, item.Expiration.Value.Month, item.Expiration.Value.Day, item.Expiration.Value.Hour, item.Expiration.Value.Minute, item.Expiration.Value.Second, item.Expiration.Value.Millisecond);
                     Cronometro.SetTime (Fecha2New, ServerTime);
-					Debug.Log ("Objeto : " + item.ItemId.ToString() + " = " + item.Expiration.ToString());
+					Debug.Log ("Objeto : " + item.ItemId + " = " + item.Expiration.ToString());
 					Debug.Log ("Aún tiene el doble puntaje habilitado");
 			} else {
 				Debug.Log ("No existe el elemento en el inventario");
@@ -217,7 +216,7 @@ public class PlayFabControl : MonoBehaviour {
 			Debug.Log ("Objeto : " + key);
 			for (int i = 0; i < InfoIdPlayfab.Length-1; i++) {
 				for (int j = 0; j < InfoIdPlayfab [i].Length; j++) {	
-					if (InfoIdPlayfab [i] [j] == key.ToString ()) {
+					if (InfoIdPlayfab [i] [j] == key) {
 						CargarData.DesbloquearItem (i, j, true);
 						Debug.Log ("Activando item: " + i.ToString () + " " + j.ToString ());
 					}
@@ -237,7 +236,7 @@ public class PlayFabControl : MonoBehaviour {
 	public void GetUserInfo(){
         PlayFab.ClientModels.GetAccountInfoRequest request = new PlayFab.ClientModels.GetAccountInfoRequest();
         PlayFabClientAPI.GetAccountInfo(request, UserDatatResult, OnUserDataError);
-        GetComponent<PlayFabControl>().GetUserCurrency();
+        GetUserCurrency();
 	}
 
 	public void UserDatatResult(PlayFab.ClientModels.GetAccountInfoResult result){
@@ -274,7 +273,7 @@ public class PlayFabControl : MonoBehaviour {
 	{
 		int IGC = result.Balance;
 
-        Anuncios script = FindObjectOfType(typeof(Anuncios)) as Anuncios;
+        Anuncios script = FindObjectOfType<Anuncios>();
 		script.SetCoinsStart (IGC);
 
 		ControlMonedas.UpdateCoin (true);
