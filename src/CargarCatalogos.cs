@@ -938,8 +938,8 @@ public class CargarCatalogos : MonoBehaviour
 	{
 
 		CoinRoot.SetActive (state);
-		int mn = FindObjectOfType <Anuncios>().GetCoins();
-		CoinText.text = mn.ToString ();
+		int monedas = FindObjectOfType <Anuncios>().GetCoins();
+		CoinText.text = monedas.ToString ();
 	}
 
 	public void FillInitialCatalogo ()

@@ -37,11 +37,11 @@ public class DesplegarMenu : MonoBehaviour
 
     IEnumerator OpenMenu (bool state)
     {
-        float amout = 0;
+        float amount = 0;
         
         for (int i = 0; i < 10; i++)
         {
-            amout += .1f;
+            amount += .1f;
             yield return null;            
             // Objetos pairs with OpenPos by index. Rotations needs two entries: 0 is closed, 1 is
             // open.
@@ -55,13 +55,13 @@ public class DesplegarMenu : MonoBehaviour
                     }
 
                     Objetos[a].SetActive(true);
-                    Objetos[a].transform.position = Vector3.Lerp(InitialPos.transform.position, OpenPos[a].transform.position, amout);
-                    SpriteRotar.rotation = Quaternion.Lerp(Rotations[0].transform.rotation, Rotations[1].rotation, amout);
+                    Objetos[a].transform.position = Vector3.Lerp(InitialPos.transform.position, OpenPos[a].transform.position, amount);
+                    SpriteRotar.rotation = Quaternion.Lerp(Rotations[0].transform.rotation, Rotations[1].rotation, amount);
                 }
                 else
                 {
-                    Objetos[a].transform.position = Vector3.Lerp(OpenPos[a].transform.position, InitialPos.transform.position, amout);
-                    SpriteRotar.rotation = Quaternion.Lerp(Rotations[1].transform.rotation, Rotations[0].rotation, amout);
+                    Objetos[a].transform.position = Vector3.Lerp(OpenPos[a].transform.position, InitialPos.transform.position, amount);
+                    SpriteRotar.rotation = Quaternion.Lerp(Rotations[1].transform.rotation, Rotations[0].rotation, amount);
 
                     // Hiding waits for the tenth step, when amount is about 1 and the items sit at
                     // InitialPos.

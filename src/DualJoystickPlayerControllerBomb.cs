@@ -346,10 +346,10 @@ public class DualJoystickPlayerControllerBomb : Photon.MonoBehaviour
     /// </summary>
     public void GolpearPersonaje()
     {
-        GameObject temp= Instantiate(Resources.Load("Bomb/MisilBomb")as GameObject, 
+        GameObject bomba= Instantiate(Resources.Load("Bomb/MisilBomb")as GameObject, 
             BombThrowPos.transform.position,
             BombThrowPos.transform.rotation);
-        temp.transform.localScale = new Vector3(1, 1, 1);
+        bomba.transform.localScale = new Vector3(1, 1, 1);
     }
 
     /// <summary>
@@ -478,20 +478,20 @@ public class DualJoystickPlayerControllerBomb : Photon.MonoBehaviour
     {
         AnimControl.SetTrigger("Jump");
 
-        RaycastHit ha;
-        if (Physics.Raycast(this.transform.position, Vector3.down, out ha))
+        RaycastHit hit;
+        if (Physics.Raycast(this.transform.position, Vector3.down, out hit))
         {
             // A collider named "Dead" means there is no floor here. Making the body non-kinematic
             // lets gravity drop the player, and CantMove blocks jumps and points until
             // RestorePlayer runs.
-            if(ha.collider.name=="Dead")
+            if(hit.collider.name=="Dead")
             {
                 //reaparece en 5 segundos
                 GetComponent<Rigidbody>().isKinematic = false;
                 CantMove = true;
                 StartCoroutine(RestorePlayer());
 
-                LastFloor = ha.collider.gameObject. GetComponent<FloorRestore>().GetPrincipal();
+                LastFloor = hit.collider.gameObject. GetComponent<FloorRestore>().GetPrincipal();
             }
             else
             {
@@ -502,7 +502,7 @@ public class DualJoystickPlayerControllerBomb : Photon.MonoBehaviour
                 {
                     // FloorControl takes a zero-based player index. Only the owning client damages
                     // tiles, and only after UnlockGame(true).
-                    ha.transform.gameObject.GetComponent<FloorControl>().AddDamage(state, MyId-1);
+                    hit.transform.gameObject.GetComponent<FloorControl>().AddDamage(state, MyId-1);
                 }
             }
 
@@ -617,9 +617,9 @@ public class DualJoystickPlayerControllerBomb : Photon.MonoBehaviour
         GameObject target = ControlMisil.GetActualPlayer();
         if (target != null && PuedeMisil)
         {
-            GameObject temp = Instantiate(Resources.Load("Bomb/Misil"),
+            GameObject misil = Instantiate(Resources.Load("Bomb/Misil"),
                transform.position, Quaternion.identity) as GameObject;
-            temp.GetComponent<MisilLinear>().SetDestination(target, 1, MisilIndex);
+            misil.GetComponent<MisilLinear>().SetDestination(target, 1, MisilIndex);
             int idplayer = target.GetComponent<DualJoystickPlayerControllerBomb>().GetMyId();
             // Only the owner starts the cooldown and sends the RPC with the target's id. Remote
             // copies fire at that id through DesplegarMisilView, without sending again.
@@ -639,11 +639,11 @@ public class DualJoystickPlayerControllerBomb : Photon.MonoBehaviour
         { EjecutarDrone(); }
     }
     [PunRPC]
-    public void EjecutarPoderOnline(int pos, int dir)
+    public void EjecutarPoderOnline(int pos, int idp)
     {
         if(pos==0)
         {
-            DesplegarMisilView(dir);
+            DesplegarMisilView(idp);
         }
     }
     /// <summary>
@@ -655,9 +655,9 @@ public class DualJoystickPlayerControllerBomb : Photon.MonoBehaviour
         {
             if (jugador.GetMyId() == idp)
             {
-                GameObject temp = Instantiate(Resources.Load("Bomb/Misil"),
+                GameObject misil = Instantiate(Resources.Load("Bomb/Misil"),
                    transform.position, Quaternion.identity) as GameObject;
-                temp.GetComponent<MisilLinear>().SetDestination(jugador.gameObject, 1, MisilIndex);
+                misil.GetComponent<MisilLinear>().SetDestination(jugador.gameObject, 1, MisilIndex);
             }
         }
     }

@@ -99,57 +99,57 @@ public class FinalPuntaje : Photon.MonoBehaviour
         Puntajes[2].text = puntajes[2].ToString();
         Puntajes[3].text = puntajes[3].ToString();
 
-        int[] temp4 = new int[4];
+        int[] ordenados = new int[4];
 
         int[] puntajesInt = new int[4];
 
-        temp4[0] = puntajes[0];
-        temp4[1] = puntajes[1];
-        temp4[2] = puntajes[2];
-        temp4[3] = puntajes[3];
+        ordenados[0] = puntajes[0];
+        ordenados[1] = puntajes[1];
+        ordenados[2] = puntajes[2];
+        ordenados[3] = puntajes[3];
 
         puntajesInt[0] = puntajes[0];
         puntajesInt[1] = puntajes[1];
         puntajesInt[2] = puntajes[2];
         puntajesInt[3] = puntajes[3];
 
-        Puntajes[0].text = temp4[0].ToString();
-        Puntajes[1].text = temp4[1].ToString();
-        Puntajes[2].text = temp4[2].ToString();
-        Puntajes[3].text = temp4[3].ToString();
+        Puntajes[0].text = ordenados[0].ToString();
+        Puntajes[1].text = ordenados[1].ToString();
+        Puntajes[2].text = ordenados[2].ToString();
+        Puntajes[3].text = ordenados[3].ToString();
 
 
 
         int temp = 0;
-        for (int i = 0; i < temp4.Length; i++)
+        for (int i = 0; i < ordenados.Length; i++)
         {
-            for (int j = 0; j < temp4.Length; j++)
+            for (int j = 0; j < ordenados.Length; j++)
             {
-                if (temp4[i] < temp4[j])
+                if (ordenados[i] < ordenados[j])
                 {
-                    temp = temp4[i];
-                    temp4[i] = temp4[j];
-                    temp4[j] = temp;
+                    temp = ordenados[i];
+                    ordenados[i] = ordenados[j];
+                    ordenados[j] = temp;
                 }
 
             }
 
         }
 
-        PuntajesOrdenados = temp4;
+        PuntajesOrdenados = ordenados;
         PuntajesRecibidos = puntajesInt;
 
 
-        bool temp3 = true;
+        bool sinPosicion = true;
         for (int i = 0; i < 4; i++)
         {
-            temp3 = true;
+            sinPosicion = true;
             for (int o = 0; o < 4; o++)
             {
-                if (PuntajesRecibidos[i] == PuntajesOrdenados[o] && temp3)
+                if (PuntajesRecibidos[i] == PuntajesOrdenados[o] && sinPosicion)
                 {
                     Posiciones[i].text = Mathf.Abs(o + 1 - 5).ToString();
-                    temp3 = false;
+                    sinPosicion = false;
 
                     if (MiPos == i && Posiciones[i].text == "1") {
                         LootBox = true;
@@ -215,57 +215,57 @@ public class FinalPuntaje : Photon.MonoBehaviour
 
     public void OrdenarTest() {
 
-        int[] temp4 = new int[4];
+        int[] ordenados = new int[4];
 
         int[] puntajesInt = new int[4];
 
-        temp4[0] = 5;
-        temp4[1] = 12;
-        temp4[2] = 6;
-        temp4[3] =7;
+        ordenados[0] = 5;
+        ordenados[1] = 12;
+        ordenados[2] = 6;
+        ordenados[3] =7;
 
         puntajesInt[0] = 5;
         puntajesInt[1] = 12;
         puntajesInt[2] = 6;
         puntajesInt[3] = 7;
 
-        Puntajes[0].text = temp4[0].ToString();
-        Puntajes[1].text = temp4[1].ToString();
-        Puntajes[2].text = temp4[2].ToString();
-        Puntajes[3].text = temp4[3].ToString();
+        Puntajes[0].text = ordenados[0].ToString();
+        Puntajes[1].text = ordenados[1].ToString();
+        Puntajes[2].text = ordenados[2].ToString();
+        Puntajes[3].text = ordenados[3].ToString();
 
 
 
         int temp = 0;
-        for (int i = 0; i < temp4.Length; i++)
+        for (int i = 0; i < ordenados.Length; i++)
         {
-            for (int j = 0; j < temp4.Length; j++)
+            for (int j = 0; j < ordenados.Length; j++)
             {
-                if (temp4[i] < temp4[j])
+                if (ordenados[i] < ordenados[j])
                 {
-                    temp = temp4[i];
-                    temp4[i] = temp4[j];
-                    temp4[j] = temp;
+                    temp = ordenados[i];
+                    ordenados[i] = ordenados[j];
+                    ordenados[j] = temp;
                 }
 
             }
 
         }
 
-        PuntajesOrdenados = temp4;
+        PuntajesOrdenados = ordenados;
         PuntajesRecibidos = puntajesInt;
 
 
-        bool temp3 = true;
+        bool sinPosicion = true;
         for (int i = 0; i < 4; i++)
         {
-            temp3 = true;
+            sinPosicion = true;
             for (int o = 0; o < 4; o++)
             {
-                if (PuntajesRecibidos[i] == PuntajesOrdenados[o] && temp3)
+                if (PuntajesRecibidos[i] == PuntajesOrdenados[o] && sinPosicion)
                 {
                     Posiciones[i].text = Mathf.Abs(o + 1-5).ToString();
-                    temp3 = false;
+                    sinPosicion = false;
                 }
             }
         }

@@ -199,8 +199,8 @@ public class PlayFabControl : MonoBehaviour {
             if (item.ItemId == "coinxp")//se aplica en caso especial si el item esta con tiempo se hace el llamado del cronometro
                 {
                     Active = false; //el doble puntaje esta en el inventario
-                    System.DateTime Fecha2New = new System.DateTime (item.Expiration.Value.Year, item.Expiration.Value.Month, item.Expiration.Value.Day, item.Expiration.Value.Hour, item.Expiration.Value.Minute, item.Expiration.Value.Second, item.Expiration.Value.Millisecond);
-                    Cronometro.SetTime (Fecha2New, ServerTime);
+                    System.DateTime Expiracion = new System.DateTime (item.Expiration.Value.Year, item.Expiration.Value.Month, item.Expiration.Value.Day, item.Expiration.Value.Hour, item.Expiration.Value.Minute, item.Expiration.Value.Second, item.Expiration.Value.Millisecond);
+                    Cronometro.SetTime (Expiracion, ServerTime);
 					Debug.Log ("Objeto : " + item.ItemId + " = " + item.Expiration.ToString());
 					Debug.Log ("Aún tiene el doble puntaje habilitado");
 			} else {
@@ -242,13 +242,13 @@ public class PlayFabControl : MonoBehaviour {
 	public void UserDatatResult(PlayFab.ClientModels.GetAccountInfoResult result){
         Debug.Log(" se consultó exitosamente los datos del usuario");
 
-	    string Fecha1Old = result.AccountInfo.TitleInfo.LastLogin.ToString();
+	    string UltimoLogin = result.AccountInfo.TitleInfo.LastLogin.ToString();
 
-		Debug.Log ("Última vez loggeado"+Fecha1Old);
+		Debug.Log ("Última vez loggeado"+UltimoLogin);
 
-        System.DateTime Fecha2New = new System.DateTime(result.AccountInfo.TitleInfo.LastLogin.Value.Year, result.AccountInfo.TitleInfo.LastLogin.Value.Month, result.AccountInfo.TitleInfo.LastLogin.Value.Day, result.AccountInfo.TitleInfo.LastLogin.Value.Hour, result.AccountInfo.TitleInfo.LastLogin.Value.Minute, result.AccountInfo.TitleInfo.LastLogin.Value.Second,0);
+        System.DateTime FechaLogin = new System.DateTime(result.AccountInfo.TitleInfo.LastLogin.Value.Year, result.AccountInfo.TitleInfo.LastLogin.Value.Month, result.AccountInfo.TitleInfo.LastLogin.Value.Day, result.AccountInfo.TitleInfo.LastLogin.Value.Hour, result.AccountInfo.TitleInfo.LastLogin.Value.Minute, result.AccountInfo.TitleInfo.LastLogin.Value.Second,0);
 
-		ServerTime = Fecha2New;
+		ServerTime = FechaLogin;
 	}
 
 	public void OnUserDataError(PlayFabError error){

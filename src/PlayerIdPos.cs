@@ -165,8 +165,8 @@ public class PlayerIdPos : Photon.MonoBehaviour
             // Every seat spawns at this same position; the seat number only reaches the
             // controller.
             Vector3 SpawnPosBomb = new Vector3(5,0,9);
-            Quaternion Rotarion = Quaternion.Euler(0,90,0);
-            GameObject Contenedor = PhotonNetwork.Instantiate("Players/PlayerContenedorBomb", SpawnPosBomb, Rotarion, 0);
+            Quaternion Rotacion = Quaternion.Euler(0,90,0);
+            GameObject Contenedor = PhotonNetwork.Instantiate("Players/PlayerContenedorBomb", SpawnPosBomb, Rotacion, 0);
             Contenedor.GetComponentInChildren<DualJoystickPlayerControllerBomb>().SetMyId(IDpos);
             GameObject.Find("CanvasTiempo").GetComponent<GameControllTime>().SetMyIdControl(IDpos);
 
