@@ -21,7 +21,7 @@ public class ArenaTests
         return ana;
     }
 
-    // J14: move and turn, kick, fall and the hitter's point, the drone and missile powers, the lift.
+    // Move and turn, kick, fall and the hitter's point, the drone and missile powers, the lift.
     [Fact]
     public void ArenaFromTheStart()
     {

@@ -31,7 +31,7 @@ public class BombTests
         return ana;
     }
 
-    // J15: jump a cell, score, break a tile and fall, stand again; bomb, missile and score hand-off.
+    // Jump a cell, score, break a tile and fall, stand again; bomb, missile and score hand-off.
     [Fact]
     public void BombGridFromTheStart()
     {

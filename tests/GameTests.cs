@@ -8,7 +8,7 @@ public class GameTests
 {
     static GameControllTime Reloj() { return Play.Get<GameControllTime>("CanvasTiempo"); }
 
-    // J11: the load screen lists and ticks the players, then loads the chosen world once every
+    // The load screen lists and ticks the players, then loads the chosen world once every
     // player has loaded; a player who never loads sends everyone back to the menu.
     [Fact]
     public void LoadScreenLaunchesTheWorld()
@@ -80,7 +80,7 @@ public class GameTests
         Assert.Equal("Slide", Engine.ActiveScene);
     }
 
-    // J12: in each world the master seats itself first and spawns its own character once.
+    // In each world the master seats itself first and spawns its own character once.
     [Fact]
     public void SeatsAndSpawnInEveryWorld()
     {
@@ -128,7 +128,7 @@ public class GameTests
         Assert.Equal("", Reloj().TiempoTexto.text);
     }
 
-    // J13: countdown, clock, points to the right seat, the platform's turn, and the results.
+    // Countdown, clock, points to the right seat, the platform's turn, and the results.
     [Fact]
     public void CountdownClockAndPlatform()
     {
@@ -180,7 +180,7 @@ public class GameTests
         Assert.False(final.LootBox);
     }
 
-    // J16: ball 1 runs at constant speed, a goal scores for its seat and the ball starts again;
+    // Ball 1 runs at constant speed, a goal scores for its seat and the ball starts again;
     // more balls join after 3, 8 and 20 goals.
     [Fact]
     public void BallsAndGoals()
@@ -229,7 +229,7 @@ public class GameTests
         Assert.All(control.Ball, b => Assert.Equal(5, b.GetComponent<Rigidbody>().velocity.magnitude, 3));
     }
 
-    // J17: results, back to "index", score and half of it in coins once, the loot box to the winner.
+    // Results, back to "index", score and half of it in coins once, the loot box to the winner.
     [Fact]
     public void EndOfMatch()
     {
@@ -256,7 +256,7 @@ public class GameTests
         Assert.Equal((puntos / 2).ToString(), Play.Get<Text>("Menu/CameraStore/Monedas/Cantidad").text);
     }
 
-    // J18: a key pushes the body one physics step later; a remote copy eases toward what another
+    // A key pushes the body one physics step later; a remote copy eases toward what another
     // copy wrote, and no key of this client pushes it.
     [Fact]
     public void BodyPushedByKeys()

@@ -5,7 +5,7 @@ using Xunit;
 
 public class MaterialFactoryTests
 {
-    // J19: one material per shader name, named after the text past the last slash; an unknown
+    // One material per shader name, named after the text past the last slash; an unknown
     // shader throws; Dispose destroys every cached material.
     [Fact]
     public void CachesNamesAndDisposesMaterials()

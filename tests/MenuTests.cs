@@ -5,7 +5,7 @@ using Xunit;
 
 public class MenuTests
 {
-    // J1: register, then a fresh "index" logs in by itself with the saved name.
+    // Register, then a fresh "index" logs in by itself with the saved name.
     [Fact]
     public void RegisterThenAutoLogin()
     {
@@ -68,7 +68,7 @@ public class MenuTests
         Near.Equal(registro.PosBackRegister.position, registro.ObjectoRegiser.position);
     }
 
-    // J2: the party panel with pseudo and level; the panels end on their anchors; quit ends the host.
+    // The party panel with pseudo and level; the panels end on their anchors; quit ends the host.
     [Fact]
     public void MainMenuAndPanelMoves()
     {
@@ -119,7 +119,7 @@ public class MenuTests
         Assert.True(Engine.QuitRequested);
     }
 
-    // J2: effects turn and shake; the timed components act after their delays.
+    // Effects turn and shake; the timed components act after their delays.
     [Fact]
     public void EffectsAndTimers()
     {
@@ -150,7 +150,7 @@ public class MenuTests
         Assert.True(noticia == null);
     }
 
-    // J3: Spanish at start, then each switch flips every text.
+    // Spanish at start, then each switch flips every text.
     [Fact]
     public void ChangeIdiomSwitchesTexts()
     {

@@ -8,7 +8,7 @@ public class PartyTests
     static SeleccionMundo Seleccion() { return Play.Get<SeleccionMundo>("Menu/Party/Seleccion"); }
     static ManageListMembers Sala() { return Play.Get<ManageListMembers>("Menu/Party/Room"); }
 
-    // J8: the carousel steps and wraps, world 1 shows a geyser, the choice saves and connects.
+    // The carousel steps and wraps, world 1 shows a geyser, the choice saves and connects.
     [Fact]
     public void WorldChoice()
     {
@@ -45,7 +45,7 @@ public class PartyTests
         Assert.True(PhotonNetwork.connected);
     }
 
-    // J9: no room of the mode, so a new one; the in-room panel; cancel goes back to "index".
+    // No room of the mode, so a new one; the in-room panel; cancel goes back to "index".
     [Fact]
     public void MatchmakingCreatesARoomAndCancels()
     {
@@ -117,7 +117,7 @@ public class PartyTests
         Assert.Equal(3, PlayerPrefs.GetInt("LevelToLoad"));
     }
 
-    // J10: title, slots, countdown, map choice; a second player is enough and the lobby loads
+    // Title, slots, countdown, map choice; a second player is enough and the lobby loads
     // "Load", closing the room once it is full.
     [Fact]
     public void LobbyFillsAndLaunches()
