@@ -55,7 +55,7 @@ public class MisilLinear : MonoBehaviour {
 
         // The start point is saved here because the flight in FixedUpdate is always measured from
         // it.
-        initialpos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+        initialpos = transform.position;
         amount1 = 0.0f;
         amount = 0;
         destination = pos;

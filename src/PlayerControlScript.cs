@@ -40,8 +40,8 @@ public class PlayerControlScript : Photon.MonoBehaviour
        // Remote copies ease toward the last received state instead of snapping to it.
        if (photonView.isMine==false)
         {
-            GetComponent<Transform>().rotation = Quaternion.Lerp(GetComponent<Transform>().rotation, realrot, Time.deltaTime);
-            GetComponent<Transform>().position = Vector3.Lerp(GetComponent<Transform>().position, realpos, Time.deltaTime);
+            transform.rotation = Quaternion.Lerp(transform.rotation, realrot, Time.deltaTime);
+            transform.position = Vector3.Lerp(transform.position, realpos, Time.deltaTime);
         }
     }
 
