@@ -216,7 +216,7 @@ public static class PhotonNetwork
     /// <summary>A room named after the player who made it, with the properties Connect gives its rooms.</summary>
     public static void AddRemoteRoom(string owner, string mode)
     {
-        var options = new RoomOptions { maxPlayers = 4, customRoomProperties = new Hashtable { { "C0", "Test" }, { "TY", mode } } };
+        var options = new RoomOptions { maxPlayers = 4, customRoomProperties = new Hashtable { { RoomProperty.Map, "Test" }, { RoomProperty.Type, mode } } };
         var r = NewRoom(owner, options);
         r.m_Players.Add(r.m_Master = new PhotonPlayer(owner));
     }
